@@ -1,0 +1,223 @@
+// Stands in for the Unity engine: objects, game objects, components and their lookups.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        internal bool destroyed;
+        public virtual string name { get; set; }
+
+        static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
+        public static bool operator ==(Object a, Object b) => IsNull(a) ? IsNull(b) : !IsNull(b) && ReferenceEquals(a, b);
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public static implicit operator bool(Object o) => !IsNull(o);
+        public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
+        public override int GetHashCode() => base.GetHashCode();
+        public override string ToString() => name;
+
+        public static void Destroy(Object obj)
+        {
+            if (obj) World.PendingDestroy.Add(obj);
+        }
+
+        public static Object Instantiate(Object original) => World.Clone(original, null, null);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => World.Clone(original, position, null);
+        public static Object Instantiate(Object original, Transform parent) => World.Clone(original, null, parent);
+        public static T Instantiate<T>(T original) where T : Object => (T)World.Clone(original, null, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)World.Clone(original, position, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)World.Clone(original, null, parent);
+    }
+
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool activeSelf_ = true;
+        /// <summary>False for a prefab: an asset outside the scene.</summary>
+        internal bool inScene;
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+        public override string name { get; set; }
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name, params Type[] components)
+        {
+            this.name = name;
+            this.components.Add(new Transform { gameObject = this });
+            World.Register(this);
+            foreach (var t in components) AddComponent(t);
+        }
+
+        public Transform transform => (Transform)components[0];
+        public GameObject gameObject => this;
+        public bool activeSelf => activeSelf_;
+        public bool activeInHierarchy => activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+
+        public void SetActive(bool value)
+        {
+            activeSelf_ = value;
+            if (value && !World.Building && inScene) World.AwakeAll(this);
+        }
+
+        public bool CompareTag(string t) => tag == t;
+
+        public Component AddComponent(Type type)
+        {
+            if (type == typeof(RectTransform) || type == typeof(Transform))
+            {
+                if (type == typeof(RectTransform) && !(transform is RectTransform)) transform.ReplaceWith(new RectTransform());
+                return transform;
+            }
+            var c = (Component)Activator.CreateInstance(type);
+            c.gameObject = this;
+            components.Add(c);
+            World.Added(c);
+            return c;
+        }
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+        public T GetComponent<T>() => (T)(object)components.FirstOrDefault(c => !c.destroyed && c is T);
+        public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
+            World.Subtree(this).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
+
+        public static GameObject Find(string name) => World.Find(name);
+        public static GameObject[] FindGameObjectsWithTag(string tag) => World.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
+    }
+
+    public class Component : Object
+    {
+        public GameObject gameObject { get; internal set; }
+        public Transform transform => gameObject.transform;
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
+        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public Component GetComponent(Type type) => gameObject.GetComponent(type);
+        public T GetComponent<T>() => gameObject.GetComponent<T>();
+        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
+        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
+        public bool CompareTag(string t) => gameObject.CompareTag(t);
+    }
+
+    public class Behaviour : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken, started;
+
+        public Coroutine StartCoroutine(IEnumerator routine) => World.StartCoroutine(this, routine);
+        public Coroutine StartCoroutine(string methodName)
+        {
+            var m = World.FindMethod(GetType(), methodName);
+            return StartCoroutine((IEnumerator)m.Invoke(this, null));
+        }
+        public void StopAllCoroutines() => World.Coroutines.RemoveAll(c => c.owner == this);
+        public static void print(object message) => Debug.Log(message);
+    }
+
+    public class Transform : Component, IEnumerable
+    {
+        internal Transform parent_;
+        internal readonly List<Transform> children = new List<Transform>();
+        public Vector3 localPosition { get; set; }
+        public Vector3 localScale { get; set; } = Vector3.one;
+        public Quaternion rotation { get; set; } = Quaternion.identity;
+        public Quaternion localRotation { get => rotation; set => rotation = value; }
+        public Vector3 forward => new Vector3(0, 0, 1);
+
+        public Vector3 position
+        {
+            get => parent_ == null ? localPosition : parent_.position + localPosition;
+            set => localPosition = parent_ == null ? value : value - parent_.position;
+        }
+
+        public Transform parent { get => parent_; set => SetParent(value, true); }
+        public Transform root => parent_ == null ? this : parent_.root;
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
+
+        public void SetParent(Transform p) => SetParent(p, true);
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            var world = position;
+            if (parent_ != null) parent_.children.Remove(this);
+            parent_ = p;
+            if (p != null) p.children.Add(this);
+            if (worldPositionStays) position = world;
+        }
+
+        public Transform Find(string n)
+        {
+            Transform t = this;
+            foreach (var part in n.Split('/'))
+            {
+                t = t.children.FirstOrDefault(c => c.gameObject && c.gameObject.name == part);
+                if (t == null) return null;
+            }
+            return t;
+        }
+        public Transform FindChild(string n) => Find(n);
+
+        public void SetAsLastSibling()
+        {
+            if (parent_ == null) return;
+            parent_.children.Remove(this);
+            parent_.children.Add(this);
+        }
+
+        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
+
+        /// <summary>Swaps this transform for another kind (a RectTransform) in place.</summary>
+        internal void ReplaceWith(Transform t)
+        {
+            t.gameObject = gameObject;
+            t.localPosition = localPosition;
+            t.localScale = localScale;
+            t.rotation = rotation;
+            t.parent_ = parent_;
+            if (parent_ != null) parent_.children[parent_.children.IndexOf(this)] = t;
+            foreach (var c in children) { c.parent_ = t; t.children.Add(c); }
+            gameObject.components[0] = t;
+        }
+    }
+
+    public class RectTransform : Transform
+    {
+        public Vector2 sizeDelta { get; set; }
+        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
+    }
+
+    public sealed class Coroutine
+    {
+        internal MonoBehaviour owner;
+        internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal float resumeAt;
+        internal int resumeFrame;
+    }
+
+    public class YieldInstruction { }
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute
+    {
+        public RangeAttribute(float min, float max) { }
+    }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
+}
