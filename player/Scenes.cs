@@ -14,6 +14,17 @@ namespace Player
             Host.Scenes["Title"] = Title;
             Host.Scenes["StorySelect"] = StorySelect;
             Host.Scenes["StaffCredit"] = StaffCredit;
+            Host.Scenes["StorySystem"] = StorySystem;
+            Host.Scenes["Prologue"] = Prologue;
+            Host.Scenes["FirstCard"] = FirstCard;
+            Host.Scenes["BattleTutorial"] = BattleTutorial;
+            Host.Scenes["Battle"] = Battle;
+            Host.Scenes["Quest"] = Quest;
+            Host.Scenes["SubQuest"] = SubQuest;
+            Host.Scenes["DeckEdit"] = DeckEdit;
+            Host.Scenes["CardList"] = CardList;
+            Host.Scenes["SkillList"] = SkillList;
+            Host.Scenes["Field"] = Field;
         }
 
         // ---- the kit ----
