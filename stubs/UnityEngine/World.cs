@@ -79,8 +79,9 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                throw;
+                // As in Unity, a script's exception is logged and the frame goes on.
+                Debug.LogError(e.InnerException);
+                return null;
             }
         }
 
@@ -195,7 +196,18 @@ namespace UnityEngine
             while (c.stack.Count > 0)
             {
                 var top = c.stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(e);
+                    c.stack.Clear();
+                    break;
+                }
+                if (!more)
                 {
                     c.stack.Pop();
                     continue;
@@ -229,7 +241,14 @@ namespace UnityEngine
             Frame++;
             Time.frameCount = Frame;
             Time.time = Frame * Time.deltaTime;
-            input?.Invoke();
+            try
+            {
+                input?.Invoke();
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e is TargetInvocationException t ? t.InnerException : e);
+            }
             foreach (var m in Behaviours.ToList().Where(m => m.started && Live(m))) Invoke(m, "FixedUpdate");
             foreach (var m in Behaviours.ToList().Where(m => !m.started && m.awoken && Live(m) && CreatedFrame[m] < Frame))
             {
