@@ -52,10 +52,7 @@ public class IdentifyButton : MonoBehaviour
             ButtonNumber = ButtonNum;  
             if(StoryNum>100)
             {
-                // This changes StoryNum in place. A second press on the same button therefore sees
-                // the reduced value and takes the "flashback" path.
-                StoryNum-=100;
-                PlayerPrefs.SetInt("substory",StoryNum);
+                PlayerPrefs.SetInt("substory",StoryNum-100);
             }
             else{
                 PlayerPrefs.SetInt("flashback",StoryNum);
