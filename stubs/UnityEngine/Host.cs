@@ -32,6 +32,8 @@ namespace UnityEngine
             RenderSettings.skybox = null;
             Screen.width = 1280;
             Screen.height = 800;
+            Input.pressFrame = -1;
+            Input.keyFrames.Clear();
             PlayerPrefs.Unload();
         }
 
