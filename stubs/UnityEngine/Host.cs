@@ -17,7 +17,11 @@ namespace UnityEngine
         /// <summary>Forgets the whole world and the saved data read so far.</summary>
         public static void Reset()
         {
-            foreach (var g in World.Objects.ToList()) g.destroyed = true;
+            foreach (var g in World.Objects.ToList())
+            {
+                g.destroyed = true;
+                foreach (var c in g.components) c.destroyed = true;
+            }
             World.Objects.Clear();
             World.Behaviours.Clear();
             World.CreatedFrame.Clear();
