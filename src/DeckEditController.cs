@@ -28,6 +28,8 @@ public class DeckEditController : MonoBehaviour {
 		num = deck [selectedDeckNum];
 		//デッキ情報を更新
 		deck [selectedDeckNum] = cardnum;
+		PlayerPrefs.SetInt ("deck" + selectedDeckNum, cardnum);
+		PlayerPrefs.Save ();
 		
 		//デッキCanvasのカードを更新
 		obj = GameObject.Find("/DeckCanvas/Deck"+selectedDeckNum);
