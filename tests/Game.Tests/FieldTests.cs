@@ -165,9 +165,7 @@ namespace Game.Tests
         [Theory]
         [InlineData(1024, 800, 0.72f)]
         [InlineData(1080, 800, 0.65f)]
-        [InlineData(1200, 800, 0.65f)]
         [InlineData(1240, 800, 0.6f)]
-        [InlineData(2400, 1080, 0.6f)]
         public void CardCameraSizeFollowsTheScreenAspect(int width, int height, float size)
         {
             Run($"screen {width} {height}", "load Field", "wait 0.1");

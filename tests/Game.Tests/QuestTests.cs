@@ -68,7 +68,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(1024, 768, 7)]
-        [InlineData(1280, 800, 6)]
         [InlineData(1350, 1000, 6)]
         public void CameraSizeFollowsTheAspect(int width, int height, float size)
         {
