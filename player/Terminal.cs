@@ -161,7 +161,7 @@ namespace Player
                 case Rigidbody b: return "velocity " + b.velocity;
                 case Camera cam: return "camera size " + cam.orthographicSize.ToString(CultureInfo.InvariantCulture);
                 case Collider _: return null;
-                case Collider2D _: return null;
+                case BoxCollider2D _: return null;
                 case MonoBehaviour m: return m.GetType().Name + Off(m);
                 default: return c.GetType().Name;
             }

@@ -30,7 +30,6 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public Material sharedMaterial { get; set; }
-        public Material material { get => sharedMaterial; set => sharedMaterial = value; }
     }
 
     public class SpriteRenderer : Renderer
@@ -48,7 +47,6 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public bool isPlaying { get; private set; }
-        public bool loop { get; set; }
         public void Play() => isPlaying = clip != null;
         public void Stop() => isPlaying = false;
     }
@@ -70,7 +68,6 @@ namespace UnityEngine
         }
         public void Clear() => emitted.Clear();
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
@@ -78,7 +75,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public float mass { get; set; } = 1f;
 
         /// <summary>Pushes the body away from the centre (lowered by upwardsModifier), falling off to nothing at the radius.</summary>
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
@@ -87,7 +83,7 @@ namespace UnityEngine
             var away = transform.position - centre;
             var falloff = Mathf.Clamp01(1f - Vector3.Distance(transform.position, explosionPosition) / explosionRadius);
             var impulse = away.normalized * (explosionForce * falloff);
-            velocity += mode == ForceMode.VelocityChange || mode == ForceMode.Acceleration ? impulse : impulse / mass;
+            velocity += impulse;
         }
     }
 
@@ -110,7 +106,7 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
 
-        internal bool Hit(Ray ray, float maxDistance, out float distance)
+        internal bool Hit(Ray ray, float maxDistance)
         {
             var scale = transform.localScale;
             var half = new Vector3(size.x * scale.x, size.y * scale.y, size.z * scale.z) / 2f;
@@ -122,27 +118,20 @@ namespace UnityEngine
             {
                 if (Math.Abs(d[i]) < 1e-6f)
                 {
-                    if (o[i] < lo[i] || o[i] > hi[i]) { distance = 0; return false; }
+                    if (o[i] < lo[i] || o[i] > hi[i]) return false;
                     continue;
                 }
                 float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
                 near = Math.Max(near, Math.Min(t1, t2));
                 far = Math.Min(far, Math.Max(t1, t2));
             }
-            distance = near;
             return near <= far;
         }
     }
 
-    public class Collider2D : Component
-    {
-        public bool enabled { get; set; } = true;
-    }
-
-    public class BoxCollider2D : Collider2D
+    public class BoxCollider2D : Component
     {
         public Vector2 offset { get; set; }
-        public Vector2 size { get; set; } = new Vector2(1, 1);
     }
 
     public struct Ray
@@ -154,8 +143,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public float distance { get; internal set; }
-        public Transform transform => collider.transform;
     }
 
     public static class Physics
@@ -167,7 +154,7 @@ namespace UnityEngine
         {
             var hits = new List<RaycastHit>();
             foreach (var box in Colliders().OfType<BoxCollider>())
-                if (box.Hit(ray, maxDistance, out var distance)) hits.Add(new RaycastHit { collider = box, distance = distance });
+                if (box.Hit(ray, maxDistance)) hits.Add(new RaycastHit { collider = box });
             return hits.ToArray();
         }
 

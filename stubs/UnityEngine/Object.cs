@@ -25,12 +25,8 @@ namespace UnityEngine
             if (obj) World.PendingDestroy.Add(obj);
         }
 
-        public static Object Instantiate(Object original) => World.Clone(original, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => World.Clone(original, position, null);
-        public static Object Instantiate(Object original, Transform parent) => World.Clone(original, null, parent);
-        public static T Instantiate<T>(T original) where T : Object => (T)World.Clone(original, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)World.Clone(original, position, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)World.Clone(original, null, parent);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => World.Clone(original, position);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)World.Clone(original, position);
     }
 
     public sealed class GameObject : Object
@@ -40,10 +36,8 @@ namespace UnityEngine
         /// <summary>False for a prefab: an asset outside the scene.</summary>
         internal bool inScene;
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public override string name { get; set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -63,8 +57,6 @@ namespace UnityEngine
             if (value && !World.Building && inScene) World.AwakeAll(this);
         }
 
-        public bool CompareTag(string t) => tag == t;
-
         public Component AddComponent(Type type)
         {
             if (type == typeof(RectTransform) || type == typeof(Transform))
@@ -83,13 +75,11 @@ namespace UnityEngine
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public T GetComponent<T>() => (T)(object)components.FirstOrDefault(c => !c.destroyed && c is T);
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             World.Subtree(this).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
 
         public static GameObject Find(string name) => World.Find(name);
         public static GameObject[] FindGameObjectsWithTag(string tag) => World.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
     }
 
     public class Component : Object
@@ -101,15 +91,12 @@ namespace UnityEngine
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-        public bool CompareTag(string t) => gameObject.CompareTag(t);
     }
 
     public class Behaviour : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -122,7 +109,6 @@ namespace UnityEngine
             var m = World.FindMethod(GetType(), methodName);
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
-        public void StopAllCoroutines() => World.Coroutines.RemoveAll(c => c.owner == this);
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -132,8 +118,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
-        public Quaternion rotation { get; set; } = Quaternion.identity;
-        public Quaternion localRotation { get => rotation; set => rotation = value; }
         public Vector3 forward => new Vector3(0, 0, 1);
 
         public Vector3 position
@@ -144,8 +128,6 @@ namespace UnityEngine
 
         public Transform parent { get => parent_; set => SetParent(value, true); }
         public Transform root => parent_ == null ? this : parent_.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
@@ -184,7 +166,6 @@ namespace UnityEngine
             t.gameObject = gameObject;
             t.localPosition = localPosition;
             t.localScale = localScale;
-            t.rotation = rotation;
             t.parent_ = parent_;
             if (parent_ != null) parent_.children[parent_.children.IndexOf(this)] = t;
             foreach (var c in children) { c.parent_ = t; t.children.Add(c); }
@@ -192,11 +173,7 @@ namespace UnityEngine
         }
     }
 
-    public class RectTransform : Transform
-    {
-        public Vector2 sizeDelta { get; set; }
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-    }
+    public class RectTransform : Transform { }
 
     public sealed class Coroutine
     {

@@ -50,23 +50,15 @@ namespace UnityEngine
         internal string scene;
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public bool isDone { get; internal set; }
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
-
     public static class SceneManager
     {
         internal static string current;
         internal static readonly List<AsyncOperation> loading = new List<AsyncOperation>();
-
-        public static Scene GetActiveScene() => new Scene { name = current };
 
         public static void LoadScene(string sceneName)
         {
@@ -91,7 +83,6 @@ namespace UnityEngine.SceneManagement
                 {
                     loading.Clear();
                     op.progress = 1f;
-                    op.isDone = true;
                     World.PendingScene = op.scene;
                     return;
                 }

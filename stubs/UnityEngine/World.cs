@@ -106,7 +106,7 @@ namespace UnityEngine
 
         // ---- Instantiate ----
 
-        internal static Object Clone(Object original, Vector3? position, Transform parent)
+        internal static Object Clone(Object original, Vector3 position)
         {
             var source = original is Component oc ? oc.gameObject : (GameObject)original;
             var map = new Dictionary<Object, Object>();
@@ -116,12 +116,7 @@ namespace UnityEngine
             root.name = source.name + "(Clone)";
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)).ToList())
                 CopyFields(pair.Key, pair.Value, map);
-            if (parent != null)
-            {
-                root.transform.SetParent(parent, false);
-                root.transform.localPosition = source.transform.localPosition;
-            }
-            if (position.HasValue) root.transform.position = position.Value;
+            root.transform.position = position;
             Building = wasBuilding;
             if (!Building) AwakeAll(root);
             return map[original];
@@ -129,16 +124,11 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
-            var g = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+            var g = new GameObject(src.name) { tag = src.tag };
             g.activeSelf_ = src.activeSelf_;
-            if (src.transform is RectTransform r)
-            {
-                g.transform.ReplaceWith(new RectTransform());
-                ((RectTransform)g.transform).sizeDelta = r.sizeDelta;
-            }
+            if (src.transform is RectTransform) g.transform.ReplaceWith(new RectTransform());
             g.transform.localPosition = src.transform.localPosition;
             g.transform.localScale = src.transform.localScale;
-            g.transform.rotation = src.transform.rotation;
             map[src] = g;
             map[src.transform] = g.transform;
             foreach (var c in src.components.Skip(1).Where(c => !c.destroyed))

@@ -70,7 +70,7 @@ namespace Game.Tests
             if (key != "") PlayerPrefs.SetInt(key, 1);
             Run("load StorySelect", "wait 0.016");
             Assert.Equal(scene, Host.SceneName);
-            Assert.Equal(key == "", PlayerPrefs.HasKey("mainstory"));
+            Assert.Equal(key == "", Run("prefs").Contains("mainstory="));
         }
 
         [Fact]
