@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -36,7 +35,6 @@ namespace UnityEngine
         /// <summary>False for a prefab: an asset outside the scene.</summary>
         internal bool inScene;
         public string tag { get; set; } = "Untagged";
-        public override string name { get; set; }
 
         public GameObject(string name, params Type[] components)
         {
