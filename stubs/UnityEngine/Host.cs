@@ -44,11 +44,7 @@ namespace UnityEngine
         /// <summary>Builds the named scene at once, as the player does at start.</summary>
         public static bool Load(string name)
         {
-            if (!Scenes.ContainsKey(name))
-            {
-                Debug.LogError("Scene '" + name + "' couldn't be loaded: it is not in the build.");
-                return false;
-            }
+            if (!SceneManager.InBuild(name)) return false;
             World.BuildScene(name);
             return true;
         }
@@ -74,20 +70,21 @@ namespace UnityEngine
 
         static void SendMouse(GameObject target, string message)
         {
-            foreach (var m in target.GetComponents<MonoBehaviour>().Where(m => !m.destroyed).ToList()) World.Invoke(m, message);
+            foreach (var m in target.GetComponents<MonoBehaviour>()) World.Invoke(m, message);
         }
 
+        /// <summary>Where the object is on screen; the centre for UI or empty space.</summary>
         static Vector3 ScreenPoint(GameObject target)
         {
             var cam = Camera.main;
-            return cam != null && !(target.transform is RectTransform) ? cam.WorldToScreenPoint(target.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+            return target != null && cam != null && !(target.transform is RectTransform) ? cam.WorldToScreenPoint(target.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
         }
 
         /// <summary>One frame of a mouse press: on the object when one is given, else on empty space.</summary>
         public static void Press(GameObject target = null) => Frame(() =>
         {
             Input.pressFrame = Time.frameCount;
-            Input.mousePosition = target != null ? ScreenPoint(target) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+            Input.mousePosition = ScreenPoint(target);
             if (target == null || !target.activeInHierarchy) return;
             SendMouse(target, "OnMouseDown");
             foreach (var h in target.GetComponents<IPointerClickHandler>().ToList()) h.OnPointerClick(new PointerEventData { clickCount = 1 });

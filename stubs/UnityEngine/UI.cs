@@ -62,16 +62,22 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName)
         {
-            if (Host.Scenes.ContainsKey(sceneName)) World.PendingScene = sceneName;
-            else Debug.LogError("Scene '" + sceneName + "' couldn't be loaded: it is not in the build.");
+            if (InBuild(sceneName)) World.PendingScene = sceneName;
+        }
+
+        /// <summary>Whether the host can build the scene; an unknown name is logged as an error.</summary>
+        internal static bool InBuild(string sceneName)
+        {
+            if (Host.Scenes.ContainsKey(sceneName)) return true;
+            Debug.LogError("Scene '" + sceneName + "' couldn't be loaded: it is not in the build.");
+            return false;
         }
 
         /// <summary>Progress rises over a few frames and holds at 0.9 until activation is allowed.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             var op = new AsyncOperation { scene = sceneName };
-            if (Host.Scenes.ContainsKey(sceneName)) loading.Add(op);
-            else Debug.LogError("Scene '" + sceneName + "' couldn't be loaded: it is not in the build.");
+            if (InBuild(sceneName)) loading.Add(op);
             return op;
         }
 
