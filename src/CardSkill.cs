@@ -221,6 +221,7 @@ public class CardSkill : MonoBehaviour {
                     if (CutIn != null)
                     {
                         Destroy(CutIn);
+                        BattleManager.CutinPlaying = false;
                     }
                 }
                 break;

@@ -30,26 +30,23 @@ public class GetSkill : MonoBehaviour
     void Get()
     {
 
-        // Runs 1 to 20, so card 21 never shows here, and CardSet[0] stays unused.
-        for (int i = 1; i < CardMax; i++)
+        for (int i = 1; i <= CardMax; i++)
         {
 
             //スキル枚数低いのは削除
-            CardSet[i] = PlayerPrefs.GetInt("card" + i, 0);
-            Debug.Log("CardSet" + i + "card no." + CardSet[i]);
+            CardSet[i - 1] = PlayerPrefs.GetInt("card" + i, 0);
+            Debug.Log("CardSet" + i + "card no." + CardSet[i - 1]);
             // Same above-2 rule as the card list, so picked cards show on both screens.
-            if (CardSet[i] > 2)
+            if (CardSet[i - 1] > 2)
             {
 
                 // Spawned at the origin; placement is left to the parent it is attached to next.
-                tmp[i] = (GameObject)Instantiate(Card, new Vector3(0f, 0f, 0), Quaternion.identity);
+                tmp[i - 1] = (GameObject)Instantiate(Card, new Vector3(0f, 0f, 0), Quaternion.identity);
 
-                tmp[i].name = "Card" + (i);
-                // The array index is i but the sprite index is i - 1, because card numbers start
-                // at 1.
-                tmp[i].GetComponent<Image>().sprite = CardSprite[i - 1];
-                tmp[i].transform.SetParent(this.transform.parent, false);
-                tmp[i].transform.localScale = new Vector3(1f, 1f, 1f);
+                tmp[i - 1].name = "Card" + (i);
+                tmp[i - 1].GetComponent<Image>().sprite = CardSprite[i - 1];
+                tmp[i - 1].transform.SetParent(this.transform.parent, false);
+                tmp[i - 1].transform.localScale = new Vector3(1f, 1f, 1f);
             }
         }
     }

@@ -167,6 +167,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACardPlayedDuringACutInStillEndsTheBattle()
+        {
+            PlayerPrefs.SetInt("card15", 4);
+            Load(1, 0, 15, 7, 1);
+            Run("click Skill0", "click OK");
+            PlayAll(3);
+            Assert.NotNull(Find("BattleEndBack"));
+        }
+
+        [Fact]
         public void CancelClosesThePromptUnused()
         {
             PlayerPrefs.SetInt("card15", 4);

@@ -137,5 +137,14 @@ namespace Game.Tests
             foreach (var c in cases) Assert.Equal(c.icon, Art("Card" + c.card + "/Skill"));
             Assert.Null(Find("Card4"));
         }
+
+        [Fact]
+        public void SkillListShowsCard21WhenOwned()
+        {
+            PlayerPrefs.SetInt("card21", 3);
+            Run("load SkillList", "wait 0.1");
+            Assert.Equal("card21", Art("Card21"));
+            Assert.Equal("skill6", Art("Card21/Skill"));
+        }
     }
 }
