@@ -1,4 +1,4 @@
-// The start: loads a scene (Title unless one is named) and reads typed commands from standard input.
+// The start: loads a scene (Title unless one is named), reads typed commands from standard input and saves at the end.
 using System;
 
 namespace Player
@@ -12,6 +12,7 @@ namespace Player
             terminal.Run("load " + (args.Length > 0 ? args[0] : "Title"));
             string line;
             while ((line = Console.ReadLine()) != null && terminal.Run(line)) { }
+            UnityEngine.PlayerPrefs.Save(); // as Unity saves when the application quits
         }
     }
 }

@@ -113,6 +113,7 @@ namespace Player
 
         static object Convert(string arg, Type type)
         {
+            if (arg == "none" && typeof(UnityEngine.Object).IsAssignableFrom(type)) return null;
             if (type == typeof(Sprite)) return new Sprite { name = arg };
             if (typeof(Texture).IsAssignableFrom(type)) return new Texture2D { name = arg };
             return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);

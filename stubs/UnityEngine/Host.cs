@@ -59,7 +59,13 @@ namespace UnityEngine
         /// <summary>The scene's root objects, in the order they were made.</summary>
         public static IEnumerable<GameObject> Roots() => World.SceneObjects().Where(g => g.transform.parent == null);
 
-        public static GameObject Find(string name) => World.Find(name);
+        /// <summary>The first active object that the name or path matches; "NAME#N" gives the N-th, in scene order.</summary>
+        public static GameObject Find(string name)
+        {
+            var hash = name.LastIndexOf('#');
+            if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out var n)) return World.Find(name);
+            return n > 0 ? World.FindAll(name.Substring(0, hash)).ElementAtOrDefault(n - 1) : null;
+        }
 
         public static void Frame(Action input = null) => World.RunFrame(input);
 
@@ -77,7 +83,9 @@ namespace UnityEngine
         static Vector3 ScreenPoint(GameObject target)
         {
             var cam = Camera.main;
-            return target != null && cam != null && !(target.transform is RectTransform) ? cam.WorldToScreenPoint(target.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+            if (target == null || cam == null || target.transform is RectTransform) return new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+            var point = cam.WorldToScreenPoint(target.transform.position);
+            return new Vector3(point.x, point.y, 0);
         }
 
         /// <summary>One frame of a mouse press: on the object when one is given, else on empty space.</summary>

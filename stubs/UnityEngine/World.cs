@@ -85,7 +85,10 @@ namespace UnityEngine
             }
         }
 
-        internal static GameObject Find(string path)
+        internal static GameObject Find(string path) => FindAll(path).FirstOrDefault();
+
+        /// <summary>The active objects that the name or path matches, in scene order.</summary>
+        internal static IEnumerable<GameObject> FindAll(string path)
         {
             var fromRoot = path.StartsWith("/");
             var parts = path.TrimStart('/').Split('/');
@@ -99,9 +102,8 @@ namespace UnityEngine
                     ok = t != null && t.gameObject.name == parts[i];
                     if (ok) t = t.parent;
                 }
-                if (ok && (!fromRoot || t == null)) return g;
+                if (ok && (!fromRoot || t == null)) yield return g;
             }
-            return null;
         }
 
         // ---- Instantiate ----
@@ -231,6 +233,12 @@ namespace UnityEngine
             Frame++;
             Time.frameCount = Frame;
             Time.time = Frame * Time.deltaTime;
+            foreach (var m in Behaviours.ToList().Where(m => !m.started && m.awoken && Live(m) && CreatedFrame[m] < Frame))
+            {
+                m.started = true;
+                if (Invoke(m, "Start") is IEnumerator routine) StartCoroutine(m, routine);
+            }
+            foreach (var m in Behaviours.ToList().Where(m => m.started && Live(m))) Invoke(m, "FixedUpdate");
             try
             {
                 input?.Invoke();
@@ -238,12 +246,6 @@ namespace UnityEngine
             catch (Exception e)
             {
                 Debug.LogError(e is TargetInvocationException t ? t.InnerException : e);
-            }
-            foreach (var m in Behaviours.ToList().Where(m => m.started && Live(m))) Invoke(m, "FixedUpdate");
-            foreach (var m in Behaviours.ToList().Where(m => !m.started && m.awoken && Live(m) && CreatedFrame[m] < Frame))
-            {
-                m.started = true;
-                if (Invoke(m, "Start") is IEnumerator routine) StartCoroutine(m, routine);
             }
             foreach (var m in Behaviours.ToList().Where(m => m.started && Live(m))) Invoke(m, "Update");
             foreach (var c in Coroutines.ToList())

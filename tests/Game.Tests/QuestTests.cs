@@ -33,10 +33,10 @@ namespace Game.Tests
         [Fact]
         public void QuestClickSavesFlashbackAndLoadsStorySystemOnce()
         {
-            PlayerPrefs.SetInt("maxstory", 5);
-            Run("load Quest", "wait 0.1", "click Button(Clone)", "click Button(Clone)");
-            Assert.Equal(3, Pref("flashback"));
-            Assert.Contains("flashback=3", File.ReadAllLines(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt")));
+            PlayerPrefs.SetInt("maxstory", 6);
+            Run("load Quest", "wait 0.1", "click Button(Clone)#2", "click Button(Clone)#2");
+            Assert.Equal(4, Pref("flashback"));
+            Assert.Contains("flashback=4", File.ReadAllLines(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt")));
             Assert.Equal("StorySystem", Assert.Single(Loadings()).GetComponent<NowLoading>().nextscene);
             Run("wait 2");
             Assert.Equal("StorySystem", Host.SceneName);
