@@ -9,7 +9,7 @@ namespace Player
     {
         static GameObject Pictured(string name, string art, params System.Type[] components)
         {
-            var g = Make(name, new[] { typeof(SpriteRenderer) }.Concat(components));
+            var g = Make(name, new[] { typeof(SpriteRenderer) }.Concat(components).ToArray());
             g.GetComponent<SpriteRenderer>().sprite = Art(art);
             return g;
         }

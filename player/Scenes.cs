@@ -38,7 +38,6 @@ namespace Player
         }
 
         static GameObject Make(string name, params Type[] components) => Make(name, null, components);
-        static GameObject Make(string name, System.Collections.Generic.IEnumerable<Type> components) => Make(name, null, components.ToArray());
 
         static GameObject At(this GameObject g, float x, float y, float z = 0f)
         {

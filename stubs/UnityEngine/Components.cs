@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
@@ -28,7 +27,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled { get; set; } = true;
         public Material sharedMaterial { get; set; }
     }
 
@@ -70,14 +68,14 @@ namespace UnityEngine
         public void Play() => isPlaying = true;
     }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Impulse }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
 
         /// <summary>Pushes the body away from the centre (lowered by upwardsModifier), falling off to nothing at the radius.</summary>
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Impulse)
         {
             var centre = explosionPosition - Vector3.up * upwardsModifier;
             var away = transform.position - centre;
@@ -89,7 +87,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
         public Rigidbody attachedRigidbody
         {
             get
@@ -103,14 +100,10 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
-
         internal bool Hit(Ray ray, float maxDistance)
         {
-            var scale = transform.localScale;
-            var half = new Vector3(size.x * scale.x, size.y * scale.y, size.z * scale.z) / 2f;
-            var mid = transform.position + center;
+            var half = transform.localScale / 2f;
+            var mid = transform.position;
             float near = 0f, far = maxDistance;
             float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
             float[] lo = { mid.x - half.x, mid.y - half.y, mid.z - half.z }, hi = { mid.x + half.x, mid.y + half.y, mid.z + half.z };
@@ -148,7 +141,7 @@ namespace UnityEngine
     public static class Physics
     {
         static IEnumerable<Collider> Colliders() =>
-            World.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled);
+            World.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider>());
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity)
         {

@@ -20,12 +20,11 @@ namespace UnityEngine
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
     }
 
-    public enum KeyCode { None, Return }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { Return }
+    public enum TouchPhase { Began }
     public struct Touch
     {
         public TouchPhase phase;
-        public Vector2 position;
     }
 
     public static class Input

@@ -24,7 +24,6 @@ namespace UnityEngine
             if (obj) World.PendingDestroy.Add(obj);
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => World.Clone(original, position);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)World.Clone(original, position);
     }
 
@@ -45,7 +44,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public bool activeSelf => activeSelf_;
         public bool activeInHierarchy => activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -73,8 +71,7 @@ namespace UnityEngine
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public T GetComponent<T>() => (T)(object)components.FirstOrDefault(c => !c.destroyed && c is T);
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
-            World.Subtree(this).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
+        public T[] GetComponentsInChildren<T>() => World.Subtree(this).Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
 
         public static GameObject Find(string name) => World.Find(name);
         public static GameObject[] FindGameObjectsWithTag(string tag) => World.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
@@ -85,11 +82,8 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
+        public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
     }
 
     public class Behaviour : Component
@@ -101,12 +95,7 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public Coroutine StartCoroutine(IEnumerator routine) => World.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string methodName)
-        {
-            var m = World.FindMethod(GetType(), methodName);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
-        }
+        public Coroutine StartCoroutine(string methodName) => World.StartCoroutine(this, (IEnumerator)World.FindMethod(GetType(), methodName).Invoke(this, null));
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -124,7 +113,7 @@ namespace UnityEngine
             set => localPosition = parent_ == null ? value : value - parent_.position;
         }
 
-        public Transform parent { get => parent_; set => SetParent(value, true); }
+        public Transform parent => parent_;
         public Transform root => parent_ == null ? this : parent_.root;
 
         public void SetParent(Transform p) => SetParent(p, true);
@@ -137,16 +126,7 @@ namespace UnityEngine
             if (worldPositionStays) position = world;
         }
 
-        public Transform Find(string n)
-        {
-            Transform t = this;
-            foreach (var part in n.Split('/'))
-            {
-                t = t.children.FirstOrDefault(c => c.gameObject && c.gameObject.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
+        public Transform Find(string n) => children.FirstOrDefault(c => c.gameObject && c.gameObject.name == n);
         public Transform FindChild(string n) => Find(n);
 
         public void SetAsLastSibling()
@@ -181,9 +161,8 @@ namespace UnityEngine
         internal int resumeFrame;
     }
 
-    public class YieldInstruction { }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForEndOfFrame { }
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }

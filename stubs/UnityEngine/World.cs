@@ -110,7 +110,7 @@ namespace UnityEngine
 
         internal static Object Clone(Object original, Vector3 position)
         {
-            var source = original is Component oc ? oc.gameObject : (GameObject)original;
+            var source = (GameObject)original;
             var map = new Dictionary<Object, Object>();
             var wasBuilding = Building;
             Building = true;
@@ -164,10 +164,6 @@ namespace UnityEngine
                     var copy = (Array)a.Clone();
                     for (var i = 0; i < copy.Length; i++) copy.SetValue(CopyValue(copy.GetValue(i), map), i);
                     return copy;
-                case IList list when v.GetType().IsGenericType:
-                    var l = (IList)Activator.CreateInstance(v.GetType());
-                    foreach (var e in list) l.Add(CopyValue(e, map));
-                    return l;
                 default:
                     return v;
             }

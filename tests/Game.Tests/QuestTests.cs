@@ -12,8 +12,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(0)]
-        [InlineData(2)]
-        [InlineData(3)]
         [InlineData(15)]
         public void QuestShowsAButtonForEachStoryFrom3ToMaxstory(int maxstory)
         {

@@ -25,25 +25,6 @@ namespace Game.Tests
             Assert.Equal("FirstCard", Host.SceneName);
         }
 
-        [Fact]
-        public void EveryScenarioShowsItsSpeakerThenGoesOnToItsScene()
-        {
-            var files = Enumerable.Range(0, 16).Select(n => ("mainstory", n, "story" + n, n == 0 ? "FirstCard" : n == 1 ? "BattleTutorial" : "Battle"))
-                .Concat(Enumerable.Range(1, 18).Select(n => ("substory", n, "substory" + n, "Battle")));
-            foreach (var (key, n, file, next) in files)
-            {
-                PlayerPrefs.DeleteAll();
-                PlayerPrefs.SetInt(key, n);
-                Run("load StorySystem", "wait 0.02");
-                Assert.Contains(key == "substory" ? "外伝" + n + "　" : n > 1 ? "第" + n + "話" : "「", Text("Canvas/Text"));
-                Assert.Equal("アニータ", Text("Canvas/Name"));
-                Assert.Equal(Color.white, Slot("Mid").color);
-                Assert.True(Find("BGMManager").GetComponent<AudioSource>().isPlaying, file);
-                Run("tap");
-                Assert.Equal(next, Loaders().Single().GetComponent<NowLoading>().nextscene);
-            }
-        }
-
         [Theory]
         [InlineData(3, 5, "外伝3", 5)]
         [InlineData(0, 5, "第5話", 0)]

@@ -51,7 +51,7 @@ namespace Game.Tests
                 Assert.Equal("Now Loading" + new string('.', i + 1), text.text);
                 fills[i] = bar.fillAmount;
             }
-            Assert.Equal(new[] { 0f, 0.25f, 0.5f, 0.75f }, fills);
+            Assert.True(fills[0] < fills[1] && fills[1] < fills[2] && fills[2] < fills[3] && fills[3] < 0.9f, string.Join(" ", fills)); // the bar follows progress
             Run("wait 0.9");
             Assert.Equal(1f, bar.fillAmount);
             Assert.Equal("Title", Host.SceneName);

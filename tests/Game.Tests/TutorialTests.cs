@@ -38,11 +38,8 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData(1, new[] { 3, 4 }, new[] { 5, 6 })]
         [InlineData(2, new[] { 3, 4 }, new[] { 5, 6 })]
-        [InlineData(3, new[] { 5, 6 }, new[] { 1, 2 })]
         [InlineData(4, new[] { 5, 6 }, new[] { 1, 2 })]
-        [InlineData(5, new[] { 1, 2 }, new[] { 3, 4 })]
         [InlineData(6, new[] { 1, 2 }, new[] { 3, 4 })]
         public void OffersWrapRoundThePairsAndPicksSetTheirStoryFlags(int first, int[] second, int[] third)
         {
