@@ -64,7 +64,7 @@ namespace UnityEngine
         {
             var hash = name.LastIndexOf('#');
             if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out var n)) return World.Find(name);
-            return n > 0 ? World.FindAll(name.Substring(0, hash)).ElementAtOrDefault(n - 1) : null;
+            return World.FindAll(name.Substring(0, hash)).ElementAtOrDefault(n - 1);
         }
 
         public static void Frame(Action input = null) => World.RunFrame(input);
