@@ -296,13 +296,14 @@ public class BattleManager : MonoBehaviour {
 		    }
 		}
 
-		// Only Win or Lose is shown here. The Tie case for point 0 is decided later in BattleEnd.
 		if(enemyCardNum <= 0){
 		    if(!CutinPlaying){
 			Debug.Log("BattleEnd");
 			int bresultnum;
 			if(point > 0){
 			    bresultnum = Win;
+			}else if(point == 0){
+			    bresultnum = Tie;
 			}else{
 			    bresultnum = Lose;
 			}

@@ -20,7 +20,7 @@ public class BigUpDragCard : MonoBehaviour, IPointerClickHandler
     //CLICKカード
     public void OnPointerClick(PointerEventData eventData)
     {
-        obj.SetAsLastSibling();
+        GetComponent<RectTransform>().SetAsLastSibling();
         if (eventData.clickCount == 1)
         {
             Debug.Log("XXXXXXXXXXXXXXXX");

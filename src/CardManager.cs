@@ -46,8 +46,7 @@ public class CardManager : MonoBehaviour {
             //デッキ使用中
             if (deck[i] > 0)
             {
-                // Card objects are named by slot index, so the static lookups below only find them
-                // for filled slots below decknum.
+                // Card objects are named by slot index; decknum counts the filled slots.
                 tmp[i] = Instantiate(Card, new Vector3(-0.75f + 0.3f * i, 0.66f, 0), Quaternion.identity) as GameObject;
                 tmp[i].transform.localScale = new Vector3(0.08f, 0.08f, 0.08f);
                 tmp[i].GetComponent<SpriteRenderer>().sprite = CardSprite[deck[i] - 1];
@@ -83,11 +82,11 @@ public class CardManager : MonoBehaviour {
     //1回戦使用したカード以外をセレクトを変える処理
     public static void DeSelectCard(int CardNum) {
         Debug.Log("DeSelectCard:"+CardNum+"decknum=" + decknum);
-        // The loop runs over 0 to decknum-1, so if an earlier slot is empty, Find returns null
-        // here and the lookup fails.
-        for (int i = 0; i < decknum; i++)
+        // The loop runs over every slot, and an empty slot has no card.
+        for (int i = 0; i < maxdecknum; i++)
         {
             GameObject Card_obj = GameObject.Find("Card" + i);
+            if (Card_obj == null) continue;
             int n = Card_obj.GetComponent<BattleCardClick>().GetCardNum();
             Debug.Log("i:"+i+" n:"+ n);
             if (n != CardNum)
@@ -101,9 +100,10 @@ public class CardManager : MonoBehaviour {
     //タイマーが続くのでセレクトをリセットする
     public static void ResetSelectCard()
     {
-        for (int i = 0; i < decknum; i++)
+        for (int i = 0; i < maxdecknum; i++)
         {
             GameObject Card_obj = GameObject.Find("Card" + i);
+            if (Card_obj == null) continue;
             Card_obj.GetComponent<BattleCardClick>().SetisCardSelected(false);
         }
     }
@@ -113,7 +113,7 @@ public class CardManager : MonoBehaviour {
         GameState = g;
         // BattleManager is kept on the same state so both managers move between states together.
         BattleManager.GameState = g;
-        for (int i=0;i<decknum;i++) {
+        for (int i=0;i<maxdecknum;i++) {
                 GameObject Card_obj = GameObject.Find("Card"+i);
             // Cards and skills may already be destroyed or may never have been made, so each
             // lookup is checked for null.

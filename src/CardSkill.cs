@@ -20,8 +20,8 @@ public class CardSkill : MonoBehaviour {
     private const int BattleSkillSelect = 8;
 
     /// <summary>
-    /// Skill ids double as indexes into SkillSprite and SkillMessageSprite, so both arrays need at
-    /// least seven entries; they are declared with six, which holds only ids 0 to 5.
+    /// Skill ids double as indexes into SkillSprite and SkillMessageSprite, so both arrays hold
+    /// seven entries, ids 0 to 6.
     /// </summary>
     private const int None = 0;
     private const int Erase = 1;
@@ -106,8 +106,8 @@ public class CardSkill : MonoBehaviour {
     };
 
     //スキルスプライト
-    public Sprite[] SkillMessageSprite = new Sprite[6];
-    public Sprite[] SkillSprite = new Sprite[6];
+    public Sprite[] SkillMessageSprite = new Sprite[7];
+    public Sprite[] SkillSprite = new Sprite[7];
     /// <summary>
     /// Skill id for each card, indexed by card number minus one. For example, card 3 gives 3
     /// (Again) and card 1 gives DontUse (4). A 0 means the card has no skill.

@@ -245,11 +245,11 @@ public class ClickChange : MonoBehaviour, IPointerClickHandler
                     }
                     else
                     {
-                        // Slot 2 writes the "firstcard" key, the same key slot 0 uses.
+                        // Slot 2 writes the "thirdcard" key.
                         deck2.GetComponent<Image>().sprite = GetComponent<Image>().sprite;
                         SetDeck(2, CardBan);
                         CardBanX = CardBan;
-                        PlayerPrefs.SetInt("firstcard", CardNum);
+                        PlayerPrefs.SetInt("thirdcard", CardNum);
                         PlayerPrefs.Save();
                         FirstCardManager.isMouseClicked = true;
                     }

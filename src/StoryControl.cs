@@ -100,15 +100,15 @@ public class StoryControl : MonoBehaviour
             {
                   if(Input.GetMouseButtonDown(0))
                   {
-                        // A zero duration makes the ratio below infinite, which clamps to 1 so the
-                        // whole line shows at once.
+                        // A zero duration makes the ratio below 1, so the whole line shows at
+                        // once.
                         timeUntilDisplay = 0;
                   }
             }
 
             // Example: a 20-character line at 0.05 s per character takes 1.0 s, so 10 characters
-            // show after 0.5 s.
-            int DisplayCharacterCount = (int)(Mathf.Clamp01((Time.time - timeElapsed) / timeUntilDisplay) * currentText.Length);
+            // show after 0.5 s. An empty line has a zero duration from its first frame.
+            int DisplayCharacterCount = (int)((timeUntilDisplay > 0 ? Mathf.Clamp01((Time.time - timeElapsed) / timeUntilDisplay) : 1) * currentText.Length);
             // Only reassigns the UI text when the visible count changes.
             if (DisplayCharacterCount != lastUpdateCharacter)
             {

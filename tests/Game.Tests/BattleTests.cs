@@ -44,9 +44,18 @@ namespace Game.Tests
             Assert.Equal(new[] { "lose", "tyoki", "tyoki" }, Enemies().OrderBy(s => s));
         }
 
+        [Fact]
+        public void TheSelectionMovesPastAnEmptySlot()
+        {
+            Load(2, 0, 5, 1, 3, 0, 7);
+            Run("click Card4", "click Card0");
+            Assert.Equal(0.08f, Find("Card4").transform.localScale.x, 3);
+            Assert.Equal(0.09f, Find("Card0").transform.localScale.x, 3);
+        }
+
         [Theory]
         [InlineData(5, 3, "tie win win", "win", "BattleEndClick(Clone)")]
-        [InlineData(1, 3, "lose tie win", "lose", "Continue")] // a draw shows the Lose sprite as well
+        [InlineData(1, 3, "lose tie win", "tie", "Continue")]
         [InlineData(1, 1, "lose lose win", "lose", "Continue")]
         public void TheBattleEndsWithItsResult(int second, int third, string rounds, string result, string panel)
         {

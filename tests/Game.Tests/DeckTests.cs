@@ -91,6 +91,7 @@ namespace Game.Tests
         public void CardListPutsTheClickedCardInTheChosenSlot()
         {
             SavedDeck();
+            PlayerPrefs.SetInt("firstcard", 1);
             Run("load CardList", "wait 0.1");
             Assert.Equal(new[] { "card1", "card2", "card3", "emptyslot" }, new[] { Art("Deck0"), Art("Deck1"), Art("Deck2"), Art("Deck3") });
             Run("click Deck3", "click Card7");
@@ -104,6 +105,10 @@ namespace Game.Tests
             Run("click Deck3", "click Card9");
             Assert.Equal(9, Pref("deck3"));
             Assert.Equal("card9", Art("Deck3"));
+            // Slot 2 leaves slot 0's key alone.
+            Run("click Deck2", "click Card7");
+            Assert.Equal(7, Pref("deck2"));
+            Assert.Equal(1, Pref("firstcard"));
         }
 
         [Fact]
