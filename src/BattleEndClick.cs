@@ -13,7 +13,6 @@ public class BattleEndClick : MonoBehaviour {
 	}
     void OnMouseDown(){
         UnityEngine.Debug.Log("BattleEndClick:mouseclicked");
-        // Writes 9 directly. None of BattleCardClick's named states holds 9.
-        BattleManager.GameState=9;
+        BattleManager.GameState=BattleManager.BattleGoToNextScene;
     }
 }

@@ -606,12 +606,12 @@ public class BattleManager : MonoBehaviour {
 		    Debug.Log("deck0:" + snum + " hand:" + cardHand);
 		    // Guu beats Tyoki, Tyoki beats Paa and Paa beats Guu, so each branch picks the hand
 		    // that the player's deck0 card defeats.
-		    if(cardHand == 0){ // グー
-			hand = 1; //チョキ
-		    }else if(cardHand == 1){ //チョキ
-			hand = 2; //パー
+		    if(cardHand == Guu){ // グー
+			hand = Tyoki; //チョキ
+		    }else if(cardHand == Tyoki){ //チョキ
+			hand = Paa; //パー
 		    }else{ // パー
-			hand = 0; //グー
+			hand = Guu; //グー
 		    }
 		    for (int i = 0; i < num; i++) {
 			enemyCardHand[i] = hand;

@@ -97,7 +97,7 @@ public class BattleTutorialManager : MonoBehaviour {
     {
         // The tutorial states start at 50 so they never collide with the battle states 4 to 8.
         GameState = TutorialStart;
-        BattleManager.GameState = 10;
+        BattleManager.GameState = BattleManager.BattleTutorial;
         for (int i = 0; i < 5; i++)
         {
             enemyCardAlive[i] = false;
@@ -201,11 +201,11 @@ public class BattleTutorialManager : MonoBehaviour {
                 int res;
                 if (point > 0)
                 {
-                    res = 0;
+                    res = Win;
                 }
                 else
                 {
-                    res = 2;
+                    res = Lose;
                 }
                 ResultObj.GetComponent<SpriteRenderer>().sprite = ResultSprite[res];
                 ResultObj.SetActive(true);
@@ -267,11 +267,11 @@ public class BattleTutorialManager : MonoBehaviour {
                     // sprite.
                     if (point > 0)
                     {
-                        result = 0;
+                        result = Win;
                     }
                     else
                     {
-                        result = 2;
+                        result = Lose;
                     }
                     ResultObj.GetComponent<SpriteRenderer>().sprite = ResultSprite[result];
                     ResultObj.SetActive(true);
@@ -351,16 +351,16 @@ public class BattleTutorialManager : MonoBehaviour {
         int h = CardHand[deck - 1];
         int hand=0;
         Debug.Log("deck0:"+deck+" hand:"+h);
-        if (h == 0)
+        if (h == Guu)
         {
-            hand = 1;
+            hand = Tyoki;
         }
-        else if (h == 1)
+        else if (h == Tyoki)
         {
-            hand = 2;
+            hand = Paa;
         }
         else {
-            hand = 0;
+            hand = Guu;
         }
 
         for (int i = 0; i < num; i++) {

@@ -100,7 +100,7 @@ public class CardClick : MonoBehaviour
 
                 // The first pick saves 5 and the second and third save 3, so only the first
                 // reaches the above-4 skill icon.
-                case 0:
+                case FirstCardManager.PickFirstCard:
                     SaveCard(CardNum, 5);
                     // Picks 0, 1 and 2 fill deck slots 0, 1 and 2; slots 3 and 4 are left as they
                     // are.
@@ -114,7 +114,7 @@ public class CardClick : MonoBehaviour
                     // Sets the flag last, after the card and save data are already written.
                     FirstCardManager.isMouseClicked = true;
                     break;
-                case 1:
+                case FirstCardManager.PickSecondCard:
                     SaveCard(CardNum, 3);
                     SetDeck(1, CardNum);
                     PlayerPrefs.SetInt("secondcard", CardNum);
@@ -123,7 +123,7 @@ public class CardClick : MonoBehaviour
                     FirstCardManager.secondCard = CardNum;
                     FirstCardManager.isMouseClicked = true;
                     break;
-                case 2:
+                case FirstCardManager.PickThirdCard:
                     SaveCard(CardNum, 3);
                     SetDeck(2, CardNum);
                     PlayerPrefs.SetInt("thirdcard", CardNum);
@@ -133,7 +133,7 @@ public class CardClick : MonoBehaviour
                     FirstCardManager.isMouseClicked = true;
                     break;
                 // The fourth state saves nothing and only sets the click flag.
-                case 3:
+                case FirstCardManager.AllCardsPicked:
                     FirstCardManager.isMouseClicked = true;
                     break;
 

@@ -10,8 +10,7 @@ using UnityEngine.UI;
 public class CardSkill : MonoBehaviour {
 
     /// <summary>
-    /// These values must match the BattleManager.GameState numbers; OKClick writes 4 directly to
-    /// return to card select.
+    /// These values must match the BattleManager.GameState numbers.
     /// </summary>
     private const int BattleCardSelect = 4;
     private const int BattleFinalSelect = 5;
@@ -109,32 +108,32 @@ public class CardSkill : MonoBehaviour {
     public Sprite[] SkillMessageSprite = new Sprite[7];
     public Sprite[] SkillSprite = new Sprite[7];
     /// <summary>
-    /// Skill id for each card, indexed by card number minus one. For example, card 3 gives 3
-    /// (Again) and card 1 gives DontUse (4). A 0 means the card has no skill.
+    /// Skill id for each card, indexed by card number minus one. For example, card 3 gives Again
+    /// and card 1 gives DontUse. None means the card has no skill.
     /// </summary>
     private int[] CardSkillKind = new int[]
     {
         DontUse,
         DontUse,
-        3,
-        3,
-        6,
-        6,
-        0,
-        0,
-        3,
-        4,
-        5,
-        0,
-        0,
-        6,
-        2,
-        0,
-        5,
-        0,
-        0,
-        0,
-        0,
+        Again,
+        Again,
+        Reset,
+        Reset,
+        None,
+        None,
+        Again,
+        DontUse,
+        Change,
+        None,
+        None,
+        Reset,
+        Fix,
+        None,
+        Change,
+        None,
+        None,
+        None,
+        None,
     };
 
     // Use this for initialization
@@ -266,7 +265,7 @@ public class CardSkill : MonoBehaviour {
         Debug.Log("SkillNum:" + SkillNum);
         // A card with no skill destroys its icon. Destroy takes effect at frame end, so the cut-in
         // resources below still load.
-        if(SkillNum == 0)
+        if(SkillNum == None)
         {
             Destroy(this.gameObject);
         }
@@ -285,7 +284,7 @@ public class CardSkill : MonoBehaviour {
     //消しスキルセット
     public void SetCardSkillErase()
     {
-        SkillNum = 1;
+        SkillNum = Erase;
         this.GetComponent<SpriteRenderer>().sprite = SkillSprite[SkillNum];
     }
     //デフォルトセット
@@ -319,7 +318,7 @@ public class CardSkill : MonoBehaviour {
         {
             isSkillMessage = true;
             // Switching to skill select stops further card-select handling until OK sets the state
-            // back to 4.
+            // back to BattleCardSelect.
             BattleManager.GameState = BattleSkillSelect;
 
             //メッセージオブジェクト
@@ -340,32 +339,32 @@ public class CardSkill : MonoBehaviour {
         GameObject BattleManager = GameObject.Find("BattleManager");
 
         //オブジェクトにスキルをセット 
-        if (SkillNum == 1)
+        if (SkillNum == Erase)
         {
             Debug.Log("Erase");
             BattleManager.GetComponent<global::BattleManager>().playerSkillErase();
         }
-        else if (SkillNum == 2)
+        else if (SkillNum == Fix)
         {
             Debug.Log("Fix");
             BattleManager.GetComponent<global::BattleManager>().playerSkillFix();
         }
-        else if (SkillNum == 3)
+        else if (SkillNum == Again)
         {
             Debug.Log("Again");
             BattleManager.GetComponent<global::BattleManager>().playerSkillAgain();
         }
-        else if (SkillNum == 5)
+        else if (SkillNum == Change)
         {
             Debug.Log("Change");
             BattleManager.GetComponent<global::BattleManager>().playerSkillChange();
         }
-        else if (SkillNum == 6)
+        else if (SkillNum == Reset)
         {
             Debug.Log("Reset");
             BattleManager.GetComponent<global::BattleManager>().playerSkillReset();
         }
-        else if (SkillNum == 4)
+        else if (SkillNum == DontUse)
         {
             Debug.Log("DontUse");
             BattleManager.GetComponent<global::BattleManager>().playerSkillDontUse();

@@ -29,6 +29,6 @@ public class OKClick : MonoBehaviour {
         GameObject SkillMessage = transform.root.gameObject;
         Destroy(SkillMessage);
 
-        BattleManager.GameState = 4;
+        BattleManager.GameState = BattleManager.BattleCardSelect;
     }
 }

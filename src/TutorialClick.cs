@@ -54,7 +54,7 @@ public class TutorialClick : MonoBehaviour {
         // Runs in FixedUpdate, so the pulse speed follows the physics step, not the frame rate.
         switch (BattleTutorialManager.GameState)
         {
-            case 51:
+            case BattleTutorialManager.TutorialSkill:
                 transform.position = skillpos;
                 // isReset snaps the frame to the base scale once per state, and OnMouseDown clears
                 // it on each transition.
@@ -65,7 +65,7 @@ public class TutorialClick : MonoBehaviour {
                 }
                 HighLight(skillscale);
                 break;
-            case 55:
+            case BattleTutorialManager.TutorialSkillMessage:
                 transform.position = okpos;
                 if (!isReset)
                 {
@@ -75,7 +75,7 @@ public class TutorialClick : MonoBehaviour {
                 HighLight(okscale);
                 break;
 
-            case 52:
+            case BattleTutorialManager.TutorialWinSelect:
                 transform.position = winpos;
                 if (!isReset)
                 {
@@ -84,7 +84,7 @@ public class TutorialClick : MonoBehaviour {
                 }
                 HighLight(winscale);
                 break;
-            case 57:
+            case BattleTutorialManager.TutorialWinFinalSelect:
                 transform.position = winpos;
                 if (!isReset)
                 {
@@ -99,7 +99,7 @@ public class TutorialClick : MonoBehaviour {
                     isWinCardOk = true;
                 }
                 break;
-            case 53:
+            case BattleTutorialManager.TutorialTieSelect:
                 // The card shadow is spawned only once, when the state is first entered.
                 if (!isWinCardShadow)
                 {
@@ -115,7 +115,7 @@ public class TutorialClick : MonoBehaviour {
                 }
                 HighLight(tiescale);
                 break;
-            case 58:
+            case BattleTutorialManager.TutorialTieFinalSelect:
                 transform.position = tiepos;
                 if (!isReset)
                 {
@@ -130,7 +130,7 @@ public class TutorialClick : MonoBehaviour {
                     isTieCardOK = true;
                 }
                 break;
-            case 7:
+            case BattleTutorialManager.BattleEnd:
                 if (!isTieCardShadow)
                 {
                     GameObject CardShadowObj = (GameObject)Instantiate(CardShadow, new Vector3(-0.14999998f, 0.66f, -9.0f), Quaternion.identity);
@@ -149,7 +149,7 @@ public class TutorialClick : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each case advances the tutorial step; states 57 and 58 both lead to 6.
+    /// Each case advances the tutorial step; both final selects lead to BattleResult.
     /// </summary>
     private void OnMouseDown()
     {
@@ -159,14 +159,14 @@ public class TutorialClick : MonoBehaviour {
         switch (BattleTutorialManager.GameState)
         {
             //スキルを押す
-            case 51:
+            case BattleTutorialManager.TutorialSkill:
                 isReset = false;
                 //スキルをクリック
                 TutorialManager.GetComponent<BattleTutorialManager>().ShowSkillMessage();
-                BattleTutorialManager.GameState = 55;
+                BattleTutorialManager.GameState = BattleTutorialManager.TutorialSkillMessage;
                 break;
             //OKを押す
-            case 55:
+            case BattleTutorialManager.TutorialSkillMessage:
                 isReset = false;
                 //OKをクリック
                 TutorialManager.GetComponent<BattleTutorialManager>().UseSkill();
@@ -177,23 +177,23 @@ public class TutorialClick : MonoBehaviour {
 
                 break;
             //消すを押す
-            case 52:
+            case BattleTutorialManager.TutorialWinSelect:
                 //ボタンを消す
                 isReset = false;
                 OKobj.transform.localPosition = new Vector3(50, 0, 0);
-                BattleTutorialManager.GameState = 57;
+                BattleTutorialManager.GameState = BattleTutorialManager.TutorialWinFinalSelect;
                 break;
-            case 57:
+            case BattleTutorialManager.TutorialWinFinalSelect:
                 isReset = false;
-                BattleTutorialManager.GameState = 6;
+                BattleTutorialManager.GameState = BattleTutorialManager.BattleResult;
                 break;
-            case 53:
+            case BattleTutorialManager.TutorialTieSelect:
                 isReset = false;
                 //OKボタンを表示
-                BattleTutorialManager.GameState = 58;
+                BattleTutorialManager.GameState = BattleTutorialManager.TutorialTieFinalSelect;
                 break;
-            case 58:
-                BattleTutorialManager.GameState = 6;
+            case BattleTutorialManager.TutorialTieFinalSelect:
+                BattleTutorialManager.GameState = BattleTutorialManager.BattleResult;
                 isReset = false;
                 break;
             default:
