@@ -74,8 +74,7 @@ public class BattleCardClick : MonoBehaviour {
                 // isShadow makes sure only one shadow is spawned per used card.
                 if(!isCardAlive&&!isShadow)
                 {
-                    Vector3 shadowpos = new Vector3();
-                    shadowpos = defaultPos;
+                    Vector3 shadowpos = defaultPos;
                     shadowpos.z -= 0.01f;
                     GameObject cardshadow = Instantiate(CardShadow, shadowpos, Quaternion.identity);
                     cardshadow.name = "CardShadow" + decknum;

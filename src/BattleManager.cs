@@ -469,36 +469,36 @@ public class BattleManager : MonoBehaviour {
 		    if(!isBattleEndShow){
 			isBattleEndShow = true;
 			if(bresultnum == Tie || bresultnum == Lose){
-			    GameObject battleendback = (GameObject)Instantiate(BattleEndBackobj, BattleEndBackPos, Quaternion.identity);
+			    GameObject battleendback = Instantiate(BattleEndBackobj, BattleEndBackPos, Quaternion.identity);
 			    battleendback.name="BattleEndBack";
-			    GameObject battleendcontinue = (GameObject)Instantiate(ContinueObj, ContinuePos, Quaternion.identity);
+			    GameObject battleendcontinue = Instantiate(ContinueObj, ContinuePos, Quaternion.identity);
 			    battleendcontinue.transform.localScale = ContinueScale;
 			    battleendcontinue.name="Continue";
 			}
 			else if(bresultnum == Win){ // 戦利品表示など
-			    GameObject battleendback = (GameObject)Instantiate(BattleEndBackobj, BattleEndBackPos, Quaternion.identity);
+			    GameObject battleendback = Instantiate(BattleEndBackobj, BattleEndBackPos, Quaternion.identity);
 			    battleendback.name="BattleEndBack";
 
 			    if(isCardGet){
-				GameObject NewCardPlate = (GameObject)Instantiate(NewCardObj, NewCardPos, Quaternion.identity);
+				GameObject NewCardPlate = Instantiate(NewCardObj, NewCardPos, Quaternion.identity);
 				NewCardPlate.transform.localScale = NewCardScale;
 				NewCardPlate.name="NewCard";
-				GameObject ResultCardGet = (GameObject)Instantiate(ResultCardGetObj, ResultCardGetPos, Quaternion.identity);
+				GameObject ResultCardGet = Instantiate(ResultCardGetObj, ResultCardGetPos, Quaternion.identity);
 				ResultCardGet.transform.localScale = ResultCardGetScale;
 				// Card numbers are 1-based and CardSprite is 0-based.
 				ResultCardGet.GetComponent<SpriteRenderer>().sprite = GameObject.Find("CardManager").GetComponent<CardManager>().CardSprite[CardGetNumber-1];
 				ResultCardGet.name="ResultCardGet";
 			    }
 			    if(GetCardNum > 0){
-				GameObject NewStoryPlate = (GameObject)Instantiate(NewStoryObj, NewStoryPos, Quaternion.identity);
+				GameObject NewStoryPlate = Instantiate(NewStoryObj, NewStoryPos, Quaternion.identity);
 				NewStoryPlate.transform.localScale = NewStoryScale;
 				NewStoryPlate.name="NewStory";
-				GameObject ResultStoryGet = (GameObject)Instantiate(ResultStoryGetObj, ResultStoryGetPos, Quaternion.identity);
+				GameObject ResultStoryGet = Instantiate(ResultStoryGetObj, ResultStoryGetPos, Quaternion.identity);
 				ResultStoryGet.transform.localScale = ResultStoryGetScale;
 				ResultStoryGet.GetComponent<SpriteRenderer>().sprite = GameObject.Find("CardManager").GetComponent<CardManager>().CardSprite[GetCardNum-1];
 				ResultStoryGet.name="ResultStoryGet";
 			    }
-			    GameObject battleendclick = (GameObject)Instantiate(BattleEndClickObj, BattleEndClickPos, Quaternion.identity);
+			    GameObject battleendclick = Instantiate(BattleEndClickObj, BattleEndClickPos, Quaternion.identity);
 			}
 		    }
 		}
@@ -583,14 +583,14 @@ public class BattleManager : MonoBehaviour {
 	    enemyCardAlive[0] = true;
 	    // In a sub-story, card 0 is always the sub-story enemy's own card with its fixed hand. The
 	    // remaining cards are random.
-	    enemycard[0] = (GameObject)Instantiate(EnemyCard, new Vector3(0.8f, 1.4f, 0), Quaternion.identity);
+	    enemycard[0] = Instantiate(EnemyCard, new Vector3(0.8f, 1.4f, 0), Quaternion.identity);
 	    enemycard[0].GetComponent<SpriteRenderer>().sprite = GameObject.Find("CardManager").GetComponent<CardManager>().CardSprite[substorynum-1];
 	    enemycard[0].name = "EnemyCard" + 0;
 
 	    for (int i = 1; i < num; i++) {
 		enemyCardHand[i] = UnityEngine.Random.Range(0, 3);
 		enemyCardAlive[i] = true;
-		enemycard[i] = (GameObject)Instantiate(EnemyCard, new Vector3(0.8f - 0.2f*i, 1.4f, 0), Quaternion.identity);
+		enemycard[i] = Instantiate(EnemyCard, new Vector3(0.8f - 0.2f*i, 1.4f, 0), Quaternion.identity);
 		enemycard[i].GetComponent<SpriteRenderer>().sprite = EnemySprite[enemyCardHand[i]];
 		enemycard[i].name = "EnemyCard" + i;
 	    }
@@ -616,7 +616,7 @@ public class BattleManager : MonoBehaviour {
 		    for (int i = 0; i < num; i++) {
 			enemyCardHand[i] = hand;
 			enemyCardAlive[i] = true;
-			enemycard[i] = (GameObject)Instantiate(EnemyCard, new Vector3(0.8f - 0.2f*i, 1.4f, 0), Quaternion.identity);
+			enemycard[i] = Instantiate(EnemyCard, new Vector3(0.8f - 0.2f*i, 1.4f, 0), Quaternion.identity);
 			enemycard[i].GetComponent<SpriteRenderer>().sprite = EnemySprite[enemyCardHand[i]];
 			enemycard[i].name = "EnemyCard" + i;
 		    }
@@ -624,7 +624,7 @@ public class BattleManager : MonoBehaviour {
 		case 4:
 		    enemyCardHand[0] = CardHand[18];
 		    enemyCardAlive[0] = true;
-		    enemycard[0] = (GameObject)Instantiate(EnemyCard, new Vector3(0.8f, 1.4f, 0), Quaternion.identity);
+		    enemycard[0] = Instantiate(EnemyCard, new Vector3(0.8f, 1.4f, 0), Quaternion.identity);
 		    // Sprites 3..5 are the special lead cards of stages 4, 8 and 11. They sit after the
 		    // three hand sprites.
 		    enemycard[0].GetComponent<SpriteRenderer>().sprite = EnemySprite[3];
@@ -633,7 +633,7 @@ public class BattleManager : MonoBehaviour {
 		    for (int i = 1; i < num; i++) {
 			enemyCardHand[i] = UnityEngine.Random.Range(0, 3);
 			enemyCardAlive[i] = true;
-			enemycard[i] = (GameObject)Instantiate(EnemyCard, new Vector3(0.8f - 0.2f*i, 1.4f, 0), Quaternion.identity);
+			enemycard[i] = Instantiate(EnemyCard, new Vector3(0.8f - 0.2f*i, 1.4f, 0), Quaternion.identity);
 			enemycard[i].GetComponent<SpriteRenderer>().sprite = EnemySprite[enemyCardHand[i]];
 			enemycard[i].name = "EnemyCard" + i;
 		    }
@@ -641,14 +641,14 @@ public class BattleManager : MonoBehaviour {
 		case 8:
 		    enemyCardHand[0] = CardHand[19];
 		    enemyCardAlive[0] = true;
-		    enemycard[0] = (GameObject)Instantiate(EnemyCard, new Vector3(0.8f, 1.4f, 0), Quaternion.identity);
+		    enemycard[0] = Instantiate(EnemyCard, new Vector3(0.8f, 1.4f, 0), Quaternion.identity);
 		    enemycard[0].GetComponent<SpriteRenderer>().sprite = EnemySprite[4];
 		    enemycard[0].name = "EnemyCard" + 0;
 
 		    for (int i = 1; i < num; i++) {
 			enemyCardHand[i] = UnityEngine.Random.Range(0, 3);
 			enemyCardAlive[i] = true;
-			enemycard[i] = (GameObject)Instantiate(EnemyCard, new Vector3(0.8f - 0.2f*i, 1.4f, 0), Quaternion.identity);
+			enemycard[i] = Instantiate(EnemyCard, new Vector3(0.8f - 0.2f*i, 1.4f, 0), Quaternion.identity);
 			enemycard[i].GetComponent<SpriteRenderer>().sprite = EnemySprite[enemyCardHand[i]];
 			enemycard[i].name = "EnemyCard" + i;
 		    }
@@ -656,14 +656,14 @@ public class BattleManager : MonoBehaviour {
 		case 11:
 		    enemyCardHand[0] = CardHand[20];
 		    enemyCardAlive[0] = true;
-		    enemycard[0] = (GameObject)Instantiate(EnemyCard, new Vector3(0.8f, 1.4f, 0), Quaternion.identity);
+		    enemycard[0] = Instantiate(EnemyCard, new Vector3(0.8f, 1.4f, 0), Quaternion.identity);
 		    enemycard[0].GetComponent<SpriteRenderer>().sprite = EnemySprite[5];
 		    enemycard[0].name = "EnemyCard" + 0;
 
 		    for (int i = 1; i < num; i++) {
 			enemyCardHand[i] = UnityEngine.Random.Range(0, 3);
 			enemyCardAlive[i] = true;
-			enemycard[i] = (GameObject)Instantiate(EnemyCard, new Vector3(0.8f - 0.2f*i, 1.4f, 0), Quaternion.identity);
+			enemycard[i] = Instantiate(EnemyCard, new Vector3(0.8f - 0.2f*i, 1.4f, 0), Quaternion.identity);
 			enemycard[i].GetComponent<SpriteRenderer>().sprite = EnemySprite[enemyCardHand[i]];
 			enemycard[i].name = "EnemyCard" + i;
 		    }
@@ -672,7 +672,7 @@ public class BattleManager : MonoBehaviour {
 		    for (int i = 0; i < num; i++) {
 			enemyCardHand[i] = UnityEngine.Random.Range(0, 3);
 			enemyCardAlive[i] = true;
-			enemycard[i] = (GameObject)Instantiate(EnemyCard, new Vector3(0.8f - 0.2f*i, 1.4f, 0), Quaternion.identity);
+			enemycard[i] = Instantiate(EnemyCard, new Vector3(0.8f - 0.2f*i, 1.4f, 0), Quaternion.identity);
 			enemycard[i].GetComponent<SpriteRenderer>().sprite = EnemySprite[enemyCardHand[i]];
 			enemycard[i].name = "EnemyCard" + i;
 		    }
@@ -752,7 +752,7 @@ public class BattleManager : MonoBehaviour {
 	audiosource.Stop();
 
 	if(!isNowLoading){
-	    GameObject loading = (GameObject)Instantiate(NowLoading, new Vector3(0,1,-9.5f), Quaternion.identity);
+	    GameObject loading = Instantiate(NowLoading, new Vector3(0,1,-9.5f), Quaternion.identity);
 	    loading.GetComponent<NowLoading>().nextscene = nextscene;
 	    isNowLoading = true;
 	}
@@ -763,7 +763,7 @@ public class BattleManager : MonoBehaviour {
 	nextscene = "Title";
 	audiosource.Stop();
 	if(!isNowLoading){
-	    GameObject loading = (GameObject)Instantiate(NowLoading, new Vector3(0,1,-9.5f), Quaternion.identity);
+	    GameObject loading = Instantiate(NowLoading, new Vector3(0,1,-9.5f), Quaternion.identity);
 	    loading.GetComponent<NowLoading>().nextscene = nextscene;
 	    isNowLoading = true;
 	}
@@ -810,7 +810,7 @@ public class BattleManager : MonoBehaviour {
 	Vector3 pos = ShowSignsDefaultPos;
 	// Each card is offset by -0.22 per index, matching the spacing in SetEnemyCard.
 	pos.x += ShowSignsGapX*enemyHand;
-	GameObject signs = (GameObject)Instantiate(ShowSignsForSkill, pos, Quaternion.identity);
+	GameObject signs = Instantiate(ShowSignsForSkill, pos, Quaternion.identity);
 	signs.name = "ShowSignsForSkill";
 	isSkillFix = true;
 
@@ -898,7 +898,7 @@ public class BattleManager : MonoBehaviour {
 	num = UnityEngine.Random.Range(0, kazu);
 	pos = BigXDefaultPos;
 	pos.x += ShowSignsGapX*AliveCard[num];
-	GameObject BigXsign = (GameObject)Instantiate(BigX, pos, Quaternion.identity);
+	GameObject BigXsign = Instantiate(BigX, pos, Quaternion.identity);
 	BigXsign.name = "BigX" + AliveCard[num];
 
 	// The marked card is now excluded from SetEnemyHand. Because kazu was at least 2, another
@@ -941,7 +941,7 @@ public class BattleManager : MonoBehaviour {
 	num = UnityEngine.Random.Range(0, kazu); // 選ぶ
 	pos = ShowSignsDefaultPos;
 	pos.x += ShowSignsGapX*AliveCard[num];  // 演出のいちをきめ
-	GameObject chsign = (GameObject)Instantiate(Change, pos, Quaternion.identity); // 演出に合わせて
+	GameObject chsign = Instantiate(Change, pos, Quaternion.identity); // 演出に合わせて
 	chsign.name = "Change" + AliveCard[num];
 	isSkillChange = true;   // 相殺使用フラグON
 	enemyhand = enemyCardHand[AliveCard[num]];

@@ -367,7 +367,7 @@ public class BattleTutorialManager : MonoBehaviour {
             enemyCardHand[i] = hand;
             enemyCardAlive[i] = true;
             // Cards are placed from right to left, 0.22 apart: x = 0.8, 0.58, 0.36.
-            enemycard[i] = Instantiate(EnemyCard, new Vector3(0.8f - 0.22f * i, 1.4f, 0), Quaternion.identity) as GameObject;
+            enemycard[i] = Instantiate(EnemyCard, new Vector3(0.8f - 0.22f * i, 1.4f, 0), Quaternion.identity);
             enemycard[i].GetComponent<SpriteRenderer>().sprite = EnemySprite[enemyCardHand[i]];
             enemycard[i].name = "EnemyCard" + i;
         }
@@ -415,7 +415,7 @@ public class BattleTutorialManager : MonoBehaviour {
         // one loader is created.
         if (!isNowLoading)
         {
-            GameObject ins = Instantiate(NowLoading, new Vector3(0, 1, -9.5f), Quaternion.identity) as GameObject;
+            GameObject ins = Instantiate(NowLoading, new Vector3(0, 1, -9.5f), Quaternion.identity);
             ins.GetComponent<NowLoading>().nextscene = nextscene;
             isNowLoading = true;
         }
@@ -444,7 +444,7 @@ public class BattleTutorialManager : MonoBehaviour {
             if (deck[i] > 0)
             {
                 GameObject Card;
-                Card = Instantiate(this.Card, new Vector3(-0.75f+0.3f*i, 0.66f, 0), Quaternion.identity) as GameObject;
+                Card = Instantiate(this.Card, new Vector3(-0.75f+0.3f*i, 0.66f, 0), Quaternion.identity);
                 Card.transform.localScale = new Vector3(0.08f, 0.08f, 0.08f);
                 Card.GetComponent<SpriteRenderer>().sprite = CardSprite[deck[i] - 1];
                 Card.GetComponent<BattleCardClick>().SetCardNum(deck[i]);
@@ -453,7 +453,7 @@ public class BattleTutorialManager : MonoBehaviour {
                 Card.GetComponent<BattleCardClick>().SetisCardAlive(true);
                 if (rare[i] > 3)
                 {
-                    Card = Instantiate(Skill, new Vector3(-0.75f + 0.3f * i, 0.93f, 0), Quaternion.identity) as GameObject;
+                    Card = Instantiate(Skill, new Vector3(-0.75f + 0.3f * i, 0.93f, 0), Quaternion.identity);
                     Card.GetComponent<CardSkill>().SetCardSkill(deck[i]);
                     Card.GetComponent<CardSkill>().SetDeckNum(i);
                     Card.name = "Skill" + i;
@@ -479,7 +479,7 @@ public class BattleTutorialManager : MonoBehaviour {
         if (!isSkillMessage)
         {
             isSkillMessage = true;
-            GameObject ins = Instantiate(SkillMessage, new Vector3(0, 1, -9), Quaternion.identity) as GameObject;
+            GameObject ins = Instantiate(SkillMessage, new Vector3(0, 1, -9), Quaternion.identity);
             ins.GetComponent<SpriteRenderer>().sprite = SkillMessageSprite;
             OKClick.SkillNum = SkillNum;
             OKClick.DeckNum = DeckNum;
@@ -496,7 +496,7 @@ public class BattleTutorialManager : MonoBehaviour {
             Debug.Log("CutIn");
             timer = 1.0f;
             setTimer = true;
-            GameObject ins = Instantiate(CutinObj, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject ins = Instantiate(CutinObj, Vector3.zero, Quaternion.identity);
             // The name must match the CutIn0 lookup that the TutorialSkillPlaying state uses to
             // destroy the cut-in; DeckNum is never assigned here, so it stays 0.
             ins.name = "CutIn" + DeckNum;
@@ -511,10 +511,7 @@ public class BattleTutorialManager : MonoBehaviour {
             playerSkillErase();
             if (!isShadow)
             {
-                Vector3 pos;
-                pos = new Vector3();
-                pos = SkillShadowPos;
-                ins = Instantiate(SkillShadow, pos, Quaternion.identity) as GameObject;
+                ins = Instantiate(SkillShadow, SkillShadowPos, Quaternion.identity);
                 isShadow = true;
             }
         }

@@ -87,7 +87,7 @@ public class BattleTutorialMessage : MonoBehaviour {
         TutorialMessage.transform.position = pos;
 
         //下のフレームを表示(消す前に表示するために一度消してから作っている)
-        GameObject ins = Instantiate(TutorialBoss, posBoss, Quaternion.identity) as GameObject;
+        GameObject ins = Instantiate(TutorialBoss, posBoss, Quaternion.identity);
         ins.name = "TutorialBoss";
 
     }

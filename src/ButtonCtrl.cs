@@ -21,7 +21,7 @@ public class ButtonCtrl : MonoBehaviour {
 	/// </summary>
 	public void OnClick () {
 		if (!isNowLoading) {
-			GameObject obj = Instantiate (NowLoading, new Vector3 (0, 1, -9.5f), Quaternion.identity) as GameObject;
+			GameObject obj = Instantiate (NowLoading, new Vector3 (0, 1, -9.5f), Quaternion.identity);
 			obj.GetComponent<NowLoading>().nextscene = nextscene;
 			isNowLoading = true;
 		}

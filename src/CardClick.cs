@@ -171,9 +171,7 @@ public class CardClick : MonoBehaviour
     {
         // Grows the scale by one twentieth of the gap per call and clamps it at bigscale, so 20
         // calls go from small to big.
-        Vector3 tmp = new Vector3(0, 0, 0);//最終的な位置を計算するための作業用変数
-
-        tmp = this.transform.localScale;
+        Vector3 tmp = this.transform.localScale;//最終的な位置を計算するための作業用変数
         tmp.x = tmp.x + (bigscale.x - smallscale.x) / 20;
         if (tmp.x > bigscale.x)
         {

@@ -28,7 +28,7 @@ public class CardLineUpController : MonoBehaviour {
 			
 			// Only cards with a saved value above 2 are shown.
 			if(carddata[i-1] > 2){
-				GameObject obj = Instantiate (Card, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+				GameObject obj = Instantiate (Card, new Vector3 (0, 0, 0), Quaternion.identity);
 				obj.transform.SetParent (this.transform);
 				obj.GetComponent<Image> ().sprite = cardsprite [i-1];
 				obj.transform.localPosition = new Vector3 (x, 0, 0);

@@ -47,7 +47,7 @@ public class CardManager : MonoBehaviour {
             if (deck[i] > 0)
             {
                 // Card objects are named by slot index; decknum counts the filled slots.
-                tmp[i] = Instantiate(Card, new Vector3(-0.75f + 0.3f * i, 0.66f, 0), Quaternion.identity) as GameObject;
+                tmp[i] = Instantiate(Card, new Vector3(-0.75f + 0.3f * i, 0.66f, 0), Quaternion.identity);
                 tmp[i].transform.localScale = new Vector3(0.08f, 0.08f, 0.08f);
                 tmp[i].GetComponent<SpriteRenderer>().sprite = CardSprite[deck[i] - 1];
                 tmp[i].GetComponent<BattleCardClick>().SetCardNum(deck[i]);
@@ -58,7 +58,7 @@ public class CardManager : MonoBehaviour {
                 if (rare[i] > 3)                
                 {
                     // tmp[i] now points to the skill object, not the card.
-                    tmp[i] = Instantiate(Skill, new Vector3(-0.75f + 0.3f * i, 0.93f, -0), Quaternion.identity) as GameObject;
+                    tmp[i] = Instantiate(Skill, new Vector3(-0.75f + 0.3f * i, 0.93f, 0), Quaternion.identity);
                     tmp[i].GetComponent<CardSkill>().SetCardSkill(deck[i]);
                     tmp[i].GetComponent<CardSkill>().SetDeckNum(i);
                     tmp[i].name = "Skill" + i;
@@ -75,8 +75,7 @@ public class CardManager : MonoBehaviour {
 
     private Sprite GetCardImgfromResource(int num)
     {
-        Sprite s = Resources.Load<Sprite>("Image/" + CardFileName[num]);
-        return s;
+        return Resources.Load<Sprite>("Image/" + CardFileName[num]);
     }
 
     //1回戦使用したカード以外をセレクトを変える処理

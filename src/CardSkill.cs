@@ -138,7 +138,7 @@ public class CardSkill : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        defaultPos = transform.position; ;
+        defaultPos = transform.position;
     }
 
     // Update is called once per frame
@@ -155,11 +155,9 @@ public class CardSkill : MonoBehaviour {
                 // shadow has its own name.
                 if (isSkillUsed && !isShadow)
                 {
-                    Vector3 pos;
-                    pos = new Vector3();
-                    pos = defaultPos;
+                    Vector3 pos = defaultPos;
                     pos.z -= 0.01f;
-                    GameObject SkillShadowObj = (GameObject)Instantiate(SkillShadow, pos, Quaternion.identity);
+                    GameObject SkillShadowObj = Instantiate(SkillShadow, pos, Quaternion.identity);
                     SkillShadowObj.name = "SkillShadow" + DeckNum;
                     isShadow = true;
                 }
@@ -177,7 +175,7 @@ public class CardSkill : MonoBehaviour {
                         Debug.Log("CutIn");
                         timer = 1.0f;
                         setTimer = true;
-                        GameObject CutInObj = (GameObject)Instantiate(CutinObj, Vector3.zero, Quaternion.identity);
+                        GameObject CutInObj = Instantiate(CutinObj, Vector3.zero, Quaternion.identity);
                         CutInObj.name = "CutIn" + DeckNum;
 
                         // The cut-in is found by its generated name, so the prefab must keep the
@@ -322,7 +320,7 @@ public class CardSkill : MonoBehaviour {
             BattleManager.GameState = BattleSkillSelect;
 
             //メッセージオブジェクト
-            GameObject Message = (GameObject)Instantiate(SkillMessage, new Vector3(0f, 1f, -9.5f), Quaternion.identity);
+            GameObject Message = Instantiate(SkillMessage, new Vector3(0f, 1f, -9.5f), Quaternion.identity);
             Message.GetComponent<SpriteRenderer>().sprite = SkillMessageSprite[ SkillNum];
             //オブジェクトにスキルをセット 
             OKClick.SkillNum = SkillNum;
@@ -335,39 +333,38 @@ public class CardSkill : MonoBehaviour {
     private void UseSkill()
     {
         Debug.Log("CardSkill:SkillUsed!:" + DeckNum + "Skill:" + SkillNum);
-        // This local name hides the BattleManager type, which is why the calls below use global::.
         GameObject BattleManager = GameObject.Find("BattleManager");
 
         //オブジェクトにスキルをセット 
         if (SkillNum == Erase)
         {
             Debug.Log("Erase");
-            BattleManager.GetComponent<global::BattleManager>().playerSkillErase();
+            BattleManager.GetComponent<BattleManager>().playerSkillErase();
         }
         else if (SkillNum == Fix)
         {
             Debug.Log("Fix");
-            BattleManager.GetComponent<global::BattleManager>().playerSkillFix();
+            BattleManager.GetComponent<BattleManager>().playerSkillFix();
         }
         else if (SkillNum == Again)
         {
             Debug.Log("Again");
-            BattleManager.GetComponent<global::BattleManager>().playerSkillAgain();
+            BattleManager.GetComponent<BattleManager>().playerSkillAgain();
         }
         else if (SkillNum == Change)
         {
             Debug.Log("Change");
-            BattleManager.GetComponent<global::BattleManager>().playerSkillChange();
+            BattleManager.GetComponent<BattleManager>().playerSkillChange();
         }
         else if (SkillNum == Reset)
         {
             Debug.Log("Reset");
-            BattleManager.GetComponent<global::BattleManager>().playerSkillReset();
+            BattleManager.GetComponent<BattleManager>().playerSkillReset();
         }
         else if (SkillNum == DontUse)
         {
             Debug.Log("DontUse");
-            BattleManager.GetComponent<global::BattleManager>().playerSkillDontUse();
+            BattleManager.GetComponent<BattleManager>().playerSkillDontUse();
         }
 
         // Set even for ids with no branch, which locks the icon either way.

@@ -57,7 +57,7 @@ public class ClickAction : MonoBehaviour, IPointerClickHandler
                     Ban = 5;
                     break;
                 case "Decision":
-                    GameObject NowLoad = (GameObject)Instantiate(NowLoading, new Vector3(0f, 1f, -9.5f), Quaternion.identity);
+                    GameObject NowLoad = Instantiate(NowLoading, new Vector3(0f, 1f, -9.5f), Quaternion.identity);
                     NowLoad.GetComponent<NowLoading>().nextscene = "Title";
                     break;
                 case "DragCard0":

@@ -23,6 +23,6 @@ public class ContinueClick : MonoBehaviour {
 
         Debug.Log("ContinueClick OnMouseDown ");
           GameObject BattleManager = GameObject.Find("BattleManager");
-            BattleManager.GetComponent<global::BattleManager>().GameReset();
+            BattleManager.GetComponent<BattleManager>().GameReset();
     }
 }

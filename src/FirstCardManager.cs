@@ -122,7 +122,7 @@ public class FirstCardManager : MonoBehaviour
 
 		for (int i = 0; i < 3; i++) {
 			for (int j = 0; j < 2; j++) {
-				tmp [cnt] = (GameObject)Instantiate (Card, new Vector3 (-0.5f + 0.5f * i, 1.3f - 0.6f * j, 0f), Quaternion.identity);
+				tmp [cnt] = Instantiate (Card, new Vector3 (-0.5f + 0.5f * i, 1.3f - 0.6f * j, 0f), Quaternion.identity);
 				tmp [cnt].name = "Card" + cnt;
 				tmp [cnt].GetComponent<SpriteRenderer> ().sprite = CardSprite [cnt];
 				tmp[cnt].GetComponent<CardClick>().SetCardNum(cnt+1);
@@ -139,7 +139,7 @@ public class FirstCardManager : MonoBehaviour
 	{
 		for (int i = 0; i < 2; i++) {
 			if (firstCard == 1 || firstCard == 2) {
-				tmp[i] = (GameObject)Instantiate(Card,new Vector3(-0.4f + 0.8f *i, 1f ,0f), Quaternion.identity);
+				tmp[i] = Instantiate(Card,new Vector3(-0.4f + 0.8f *i, 1f ,0f), Quaternion.identity);
 				tmp [i].GetComponent<SpriteRenderer> ().sprite = CardSprite [2 + i];
 				tmp[i].GetComponent<CardClick>().SetCardNum(2 + i+1);
 				tmp [i].GetComponent<CardClick> ().SetisCardAlive (true);
@@ -147,7 +147,7 @@ public class FirstCardManager : MonoBehaviour
 
 			}
 			if (firstCard == 3 || firstCard == 4) {
-				tmp[i] = (GameObject)Instantiate(Card,new Vector3(-0.4f + 0.8f *i, 1f ,0f), Quaternion.identity);
+				tmp[i] = Instantiate(Card,new Vector3(-0.4f + 0.8f *i, 1f ,0f), Quaternion.identity);
 				tmp [i].GetComponent<SpriteRenderer> ().sprite = CardSprite [4 + i];
 				tmp[i].GetComponent<CardClick>().SetCardNum(4 + i+1);
 				tmp [i].GetComponent<CardClick> ().SetisCardAlive (true);
@@ -155,7 +155,7 @@ public class FirstCardManager : MonoBehaviour
 
 			}
 			if (firstCard == 5 || firstCard == 6) {
-				tmp[i] = (GameObject)Instantiate(Card,new Vector3(-0.4f + 0.8f *i, 1f ,0f), Quaternion.identity);
+				tmp[i] = Instantiate(Card,new Vector3(-0.4f + 0.8f *i, 1f ,0f), Quaternion.identity);
 				tmp [i].GetComponent<SpriteRenderer> ().sprite = CardSprite [0 + i];
 				tmp[i].GetComponent<CardClick>().SetCardNum(0 + i+1);
 				tmp [i].GetComponent<CardClick> ().SetisCardAlive (true);
@@ -172,7 +172,7 @@ public class FirstCardManager : MonoBehaviour
 	{
 		for (int i = 0; i < 2; i++) {
 			if (secondCard == 1 || secondCard == 2) {
-				tmp[i] = (GameObject)Instantiate(Card,new Vector3(-0.4f + 0.8f *i, 1f ,0f), Quaternion.identity);
+				tmp[i] = Instantiate(Card,new Vector3(-0.4f + 0.8f *i, 1f ,0f), Quaternion.identity);
 				tmp [i].GetComponent<SpriteRenderer> ().sprite = CardSprite [2 + i];
 				tmp[i].GetComponent<CardClick>().SetCardNum(2 + i+1);
 				tmp [i].GetComponent<CardClick> ().SetisCardAlive (true);
@@ -180,7 +180,7 @@ public class FirstCardManager : MonoBehaviour
 
 			}
 			if (secondCard == 3 || secondCard == 4) {
-				tmp[i] = (GameObject)Instantiate(Card,new Vector3(-0.4f + 0.8f *i, 1f ,0f), Quaternion.identity);
+				tmp[i] = Instantiate(Card,new Vector3(-0.4f + 0.8f *i, 1f ,0f), Quaternion.identity);
 				tmp [i].GetComponent<SpriteRenderer> ().sprite = CardSprite [4 + i];
 				tmp[i].GetComponent<CardClick>().SetCardNum(4 + i+1);
 				tmp [i].GetComponent<CardClick> ().SetisCardAlive (true);
@@ -188,7 +188,7 @@ public class FirstCardManager : MonoBehaviour
 
 			}
 			if (secondCard == 5 || secondCard == 6) {
-				tmp[i] = (GameObject)Instantiate(Card,new Vector3(-0.4f + 0.8f *i, 1f ,0f), Quaternion.identity);
+				tmp[i] = Instantiate(Card,new Vector3(-0.4f + 0.8f *i, 1f ,0f), Quaternion.identity);
 				tmp [i].GetComponent<SpriteRenderer> ().sprite = CardSprite [0 + i];
 				tmp[i].GetComponent<CardClick>().SetCardNum(0 + i+1);
 				tmp [i].GetComponent<CardClick> ().SetisCardAlive (true);
@@ -218,7 +218,7 @@ public class FirstCardManager : MonoBehaviour
 			Debug.Log ("deck" + i + "card no." + deck [i]);
 			nums [i] = PlayerPrefs.GetInt ("card"+deck [i], 0);
 			if (deck [i] > 0) {
-				tmp [i] = (GameObject)Instantiate (Card,new Vector3 (-0.5f + 0.5f*i, 1f , 0f), Quaternion.identity);
+				tmp [i] = Instantiate (Card,new Vector3 (-0.5f + 0.5f*i, 1f , 0f), Quaternion.identity);
 				tmp [i].GetComponent<SpriteRenderer> ().sprite = CardSprite [deck [i]-1];
 				tmp[i].GetComponent<CardClick>().SetCardNum(deck [i]);
 				tmp [i].name = "Card" + i;
@@ -248,7 +248,7 @@ public class FirstCardManager : MonoBehaviour
 		Vector3 position = messagebox.transform.position;
 		position.y = position.y - 50f;
 		messagebox.transform.position = position;
-		messagebox = (GameObject)Instantiate (TutorialBoss, posBoss, Quaternion.identity);
+		messagebox = Instantiate (TutorialBoss, posBoss, Quaternion.identity);
 		messagebox.name = "TutorialBoss";
 	}
 }

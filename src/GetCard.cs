@@ -41,7 +41,7 @@ public class GetCard : MonoBehaviour
 
                 // Every shown card starts at x = -100 + 200 * i, so card 1 sits at 100 and card 21
                 // at 4100 before parenting.
-                tmp[i - 1] = (GameObject)Instantiate(Card, new Vector3(-100f + 200 * (i), 125, 0), Quaternion.identity);
+                tmp[i - 1] = Instantiate(Card, new Vector3(-100f + 200 * (i), 125, 0), Quaternion.identity);
 
                 tmp[i - 1].name = "Card" + (i);
                 tmp[i - 1].GetComponent<Image>().sprite = CardSprite[i - 1];

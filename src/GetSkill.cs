@@ -41,7 +41,7 @@ public class GetSkill : MonoBehaviour
             {
 
                 // Spawned at the origin; placement is left to the parent it is attached to next.
-                tmp[i - 1] = (GameObject)Instantiate(Card, new Vector3(0f, 0f, 0), Quaternion.identity);
+                tmp[i - 1] = Instantiate(Card, new Vector3(0f, 0f, 0), Quaternion.identity);
 
                 tmp[i - 1].name = "Card" + (i);
                 tmp[i - 1].GetComponent<Image>().sprite = CardSprite[i - 1];

@@ -27,7 +27,7 @@ public class LoadNextScene : MonoBehaviour
         // Blocks repeat clicks so only one loading object starts the scene change.
         if (!isNowLoading)
         {
-            GameObject NowLoad = (GameObject)Instantiate(NowLoading, new Vector3(0f, 1f, -9.5f), Quaternion.identity);
+            GameObject NowLoad = Instantiate(NowLoading, new Vector3(0f, 1f, -9.5f), Quaternion.identity);
             // nextscene must be set in the Inspector, since it starts empty.
             NowLoad.GetComponent<NowLoading>().nextscene = nextscene;
             isNowLoading = true;

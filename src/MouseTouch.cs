@@ -18,8 +18,7 @@ public class MouseTouch : MonoBehaviour {
 			// The z of the screen point sets the distance from the camera. With the camera facing
 			// straight ahead, the effect lands 0.5 units in front of it.
 			Vector3 hitPos = Camera.main.ScreenToWorldPoint (pos + (Camera.main.transform.forward * 0.5f));
-			Vector3 screenPosition = hitPos;
-			tapEffect.transform.position = screenPosition;
+			tapEffect.transform.position = hitPos;
 			tapEffect.Emit (1);
 		}
 		if (Input.touchCount > 0) {
@@ -28,8 +27,7 @@ public class MouseTouch : MonoBehaviour {
 			if (touch.phase == TouchPhase.Began) {
 				Vector3 pos = Input.mousePosition;
 				Vector3 hitPos = Camera.main.ScreenToWorldPoint (pos + (Camera.main.transform.forward * 0.5f));
-				Vector3 screenPosition = hitPos;
-				tapEffect.transform.position = screenPosition;
+				tapEffect.transform.position = hitPos;
 				tapEffect.Emit (1);
 			}
 		}

@@ -122,7 +122,7 @@ public class ScenarioManager : SingletonMonoBehaviourFast<ScenarioManager>
 	public void LoadNextScene (string scene)
 	{
 		if (!isNowLoading) {
-			GameObject obj = Instantiate (NowLoading, new Vector3 (0, 1, -9.5f), Quaternion.identity) as GameObject;
+			GameObject obj = Instantiate (NowLoading, new Vector3 (0, 1, -9.5f), Quaternion.identity);
 			obj.GetComponent<NowLoading> ().nextscene = scene;
 			isNowLoading = true;
 		}

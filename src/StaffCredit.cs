@@ -26,7 +26,7 @@ public class StaffCredit : MonoBehaviour {
 		// the timer passes zero.
 		if (Timer < 0f) {
 			if (!isNowLoading) {
-				GameObject obj = Instantiate (NowLoading, new Vector3 (0, 1, -9.5f), Quaternion.identity) as GameObject;
+				GameObject obj = Instantiate (NowLoading, new Vector3 (0, 1, -9.5f), Quaternion.identity);
 				obj.GetComponent<NowLoading>().nextscene = nextscene;
 				isNowLoading = true;
 			}

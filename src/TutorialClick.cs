@@ -45,7 +45,7 @@ public class TutorialClick : MonoBehaviour {
     {
         transform.position = defaultpos;
         transform.localScale = defaultscale; 
-        OKobj = (GameObject)Instantiate(OKButton, okdefaultpos, Quaternion.identity);
+        OKobj = Instantiate(OKButton, okdefaultpos, Quaternion.identity);
     }
 
     // Update is called once per frame
@@ -103,7 +103,7 @@ public class TutorialClick : MonoBehaviour {
                 // The card shadow is spawned only once, when the state is first entered.
                 if (!isWinCardShadow)
                 {
-                    GameObject CardShadowObj = (GameObject)Instantiate(CardShadow, new Vector3(-0.75f, 0.66f, -9.0f), Quaternion.identity);
+                    GameObject CardShadowObj = Instantiate(CardShadow, new Vector3(-0.75f, 0.66f, -9.0f), Quaternion.identity);
                     CardShadowObj.transform.localScale = new Vector3(2.5f * normalscale, 4.0f * normalscale, 10.0f * normalscale);
                     isWinCardShadow = true;
                 }
@@ -133,7 +133,7 @@ public class TutorialClick : MonoBehaviour {
             case BattleTutorialManager.BattleEnd:
                 if (!isTieCardShadow)
                 {
-                    GameObject CardShadowObj = (GameObject)Instantiate(CardShadow, new Vector3(-0.14999998f, 0.66f, -9.0f), Quaternion.identity);
+                    GameObject CardShadowObj = Instantiate(CardShadow, new Vector3(-0.14999998f, 0.66f, -9.0f), Quaternion.identity);
                     CardShadowObj.transform.localScale = new Vector3(2.5f * normalscale, 4.0f * normalscale, 10.0f * normalscale);
                     isTieCardShadow = true;
                 }

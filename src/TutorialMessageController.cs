@@ -57,7 +57,7 @@ public class TutorialMessageController : MonoBehaviour
 				PlayerPrefs.Save ();
 				// Stops repeated taps from spawning a second loader.
 				if (!isNowLoading) {
-					tmp = (GameObject)Instantiate (NowLoading, new Vector3 (0f, 1f, -9.5f), Quaternion.identity);
+					tmp = Instantiate (NowLoading, new Vector3 (0f, 1f, -9.5f), Quaternion.identity);
 					tmp.GetComponent<NowLoading> ().nextscene = nextscene;
 					isNowLoading = true;
 				}
@@ -87,7 +87,7 @@ public class TutorialMessageController : MonoBehaviour
 		Vector3 position = messagebox.transform.position;
 		position.y = position.y - 50f;
 		messagebox.transform.position = position;
-		messagebox = (GameObject)Instantiate (TutorialBoss, posBoss, Quaternion.identity);
+		messagebox = Instantiate (TutorialBoss, posBoss, Quaternion.identity);
 		messagebox.name = "TutorialBoss";
 	}
 
