@@ -85,7 +85,7 @@ public class BattleManager : MonoBehaviour {
     private bool isBattleEndShow;
     public GameObject BattleEndBackobj;
     private Vector3 BattleEndBackPos = new Vector3(0,1,-8);
-    private Vector3 BattleEnedBackScale = new Vector3(2,1,2);
+    private Vector3 BattleEndBackScale = new Vector3(2,1,2);
     public GameObject BattleEndClickObj;
     private Vector3 BattleEndClickPos = new Vector3(0,1,-9);
     public GameObject ContinueObj;
@@ -209,9 +209,9 @@ public class BattleManager : MonoBehaviour {
 	// Enemy cards are named EnemyCard0..EnemyCard(max-1). They are destroyed before MakeEnemyCard
 	// reuses the same names.
 	for (int i = 0; i < enemyCardMax; i++) {
-	    GameObject chan = GameObject.Find("EnemyCard" + i);
-	    if(chan != null){
-		Destroy(chan);
+	    GameObject enemychar = GameObject.Find("EnemyCard" + i);
+	    if(enemychar != null){
+		Destroy(enemychar);
 	    }
 	}
 	enemyCardNum = enemyCardMax;
@@ -363,8 +363,8 @@ public class BattleManager : MonoBehaviour {
 		    // The played card stays on screen, but its sprite now shows the round result. Marking
 		    // it not alive removes it from every later draw.
 		    enemyCardAlive[enemyHand] = false;
-		    GameObject chan = GameObject.Find("EnemyCard" + enemyHand);
-		    chan.GetComponent<SpriteRenderer>().sprite = ResultSprite[result];
+		    GameObject enemychar = GameObject.Find("EnemyCard" + enemyHand);
+		    enemychar.GetComponent<SpriteRenderer>().sprite = ResultSprite[result];
 
 		    if(result == Win){
 			Debug.Log("Win");
@@ -821,7 +821,7 @@ public class BattleManager : MonoBehaviour {
 	int[] AliveCard = new int[5];
 	int kazu = 0;
 	int destroynum;
-	GameObject eenemychar;
+	GameObject enemychar;
 	for (int i = 0; i < 5; i++) {
 	    if(enemyCardAlive[i]){
 		AliveCard[kazu] = i;
@@ -831,8 +831,8 @@ public class BattleManager : MonoBehaviour {
 	// The erased card is picked from any alive card, including a marked one or the one about to be
 	// played.
 	destroynum = UnityEngine.Random.Range(0, kazu);
-	eenemychar  = GameObject.Find("EnemyCard" + AliveCard[destroynum]);
-	Destroy(eenemychar);
+	enemychar  = GameObject.Find("EnemyCard" + AliveCard[destroynum]);
+	Destroy(enemychar);
 	enemyCardAlive[AliveCard[destroynum]] = false;
 	enemyCardNum--;
 	// If the card about to be played is erased, its reveal is removed and a new card is drawn.
@@ -855,9 +855,9 @@ public class BattleManager : MonoBehaviour {
 	GameObject card;
 	GameObject cardShadow;
 	for (int i = 0; i < 5; i++) {
-	    GameObject chan = GameObject.Find("Card" + i);
-    	    if(chan != null){
-		if(!chan.GetComponent<BattleCardClick>().isCardAlive){ // 使われなかったカードを発見したら
+	    GameObject playercard = GameObject.Find("Card" + i);
+    	    if(playercard != null){
+		if(!playercard.GetComponent<BattleCardClick>().isCardAlive){ // 使われなかったカードを発見したら
 		    UnSelectCard[kazu] = i;
 		    kazu++;
 		}

@@ -178,12 +178,12 @@ public class BattleTutorialManager : MonoBehaviour {
             PlayerHandDeckNum = 0;
             break;
         case BattleTutorialManager.TutorialTieSelect:
-            GameObject Card1 = GameObject.Find("Card0");
-            Card1.transform.localScale = new Vector3(normalscale, normalscale, normalscale);
+            GameObject WinCard = GameObject.Find("Card0");
+            WinCard.transform.localScale = new Vector3(normalscale, normalscale, normalscale);
             break;
         case BattleTutorialManager.TutorialTieFinalSelect:
-            GameObject Card3 = GameObject.Find("Card2");
-            Card3.transform.localScale = new Vector3(zoomscale, zoomscale, zoomscale);
+            GameObject TieCard = GameObject.Find("Card2");
+            TieCard.transform.localScale = new Vector3(zoomscale, zoomscale, zoomscale);
             // The tie round uses slot 2's card; the result depends on the saved deck, not on this
             // code.
             SetPlayerHand(CardHand[deck[2] - 1]);

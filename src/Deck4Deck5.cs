@@ -17,10 +17,10 @@ public class Deck4Deck5 : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         // Runs every frame, so a repositioned placeholder is snapped back each frame.
-        UpDestory();
+        UpDestroy();
     }
 
-    void UpDestory()
+    void UpDestroy()
     {
         switch (gameObject.name)
         {

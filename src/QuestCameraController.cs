@@ -4,10 +4,10 @@ public class QuestCameraController:MonoBehaviour{
     // Use this for initialization
     void Start () {
 
-        int sceenWidth = Screen.width;
+        int screenWidth = Screen.width;
         int screenHeight = Screen.height;
-        float aspect = (float)sceenWidth/(float)screenHeight;
-        Debug.Log("screen size" + sceenWidth + " x " + screenHeight+" aspect:"+aspect);
+        float aspect = (float)screenWidth/(float)screenHeight;
+        Debug.Log("screen size" + screenWidth + " x " + screenHeight+" aspect:"+aspect);
         float val;
         // Screens narrower than 1.35 (4:3 is about 1.33) get size 7. Wider ones (16:9 is about
         // 1.78) get 6.
